@@ -1,0 +1,162 @@
+namespace Melnonex.LConv
+{
+    using Melnonex.GenICam;
+    using System;
+    using System.Collections.Generic;
+    using System.Runtime.InteropServices;
+
+    /// <summary>
+    /// Wraps a native stream source and passes each grabbed frame to the delegates in m_list.
+    /// </summary>
+    public class CLC_StreamSource : IDisposable
+    {
+        private unsafe StreamSourceWrap* m_impl;
+        private GrabbingDelegateImpl m_delegate;
+        private List<GrabbingDelegate> m_list;
+        private unsafe void ReleaseImpl()
+        {
+            StreamSourceWrap* wrapPtr;
+            StreamSourceWrap* pwrap = this.m_impl;
+            if (pwrap != null) {
+                wrapPtr = pwrap;
+                Module1.bfg(wrapPtr);
+                Module1.delete((void*) wrapPtr);
+            }
+            this.m_impl = null;
+        }
+
+        private unsafe void DestroyImpl()
+        {
+            StreamSourceWrap* wrapPtr;
+            StreamSourceWrap* pwrap = this.m_impl;
+            if (pwrap != null) {
+                wrapPtr = pwrap;
+                Module1.bfg(wrapPtr);
+                Module1.delete((void*) wrapPtr);
+            }
+            this.m_impl = null;
+        }
+
+        /// <summary>
+        /// The strategy is cast straight to the native enum, so both must keep the same numbering.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool startGrabbing(uint maxImagesGrabbed, GrabStrategy strategy)
+        {
+            return Module1.bfh(this.m_impl, maxImagesGrabbed, (IStreamSource.EGrabStrategy) strategy);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool stopGrabbing()
+        {
+            return Module1.bfi(this.m_impl);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool isGrabbing()
+        {
+            return Module1.bfj(this.m_impl);
+        }
+
+        /// <summary>
+        /// frame is always assigned a new wrapper, even when this returns false; the caller must
+        /// dispose it either way.
+        /// </summary>
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool getFrame(out CLC_Frame frame, uint timeout)
+        {
+            CLC_Frame frame2 = new CLC_Frame();
+            frame = frame2;
+            return Module1.bfk(this.m_impl, frame2.implement, timeout);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool setBufferCount(uint nSize)
+        {
+            return Module1.bfn(this.m_impl, nSize);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool setInterPacketTimeout(uint nTimeout)
+        {
+            return Module1.bfo(this.m_impl, nTimeout);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool setSingleResendMaxPacketNum(uint maxPacketNum)
+        {
+            return Module1.bfp(this.m_impl, maxPacketNum);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool setMaxLostPacketNum(uint maxLostPacketNum)
+        {
+            return Module1.bfq(this.m_impl, maxLostPacketNum);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool resetStatisticsInfo()
+        {
+            return Module1.bfs(this.m_impl);
+        }
+
+        [return: MarshalAs(UnmanagedType.U1)]
+        public unsafe bool clearFrameBuffer()
+        {
+            return Module1.bft(this.m_impl);
+        }
+
+        /// <summary>
+        /// Called with a native frame pointer. bfe fills a new wrapper from it, and that wrapper is
+        /// then shared by every subscriber in list order.
+        /// </summary>
+        public unsafe void onGrabbingProc(IntPtr arg)
+        {
+            CFrame* pointer = (CFrame*) arg.ToPointer();
+            CLC_Frame frame = null;
+            frame = new CLC_Frame();
+            Module1.bfe(frame.implement, pointer);
+            // Goes through m_list in order; if the list is empty, no callback runs. Changing
+            // m_list during the loop makes the enumerator throw.
+            List<GrabbingDelegate>.Enumerator enumerator = this.m_list.GetEnumerator();
+            if (enumerator.MoveNext()) {
+                do {
+                    // Passed by ref, so a subscriber can replace the frame that later subscribers
+                    // see.
+                    enumerator.Current.Invoke(ref frame);
+                }
+                while (enumerator.MoveNext());
+            }
+        }
+
+        /// <summary>
+        /// Both branches call bfg before delete, and m_impl is null afterwards.
+        /// </summary>
+        protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing) {
+                StreamSourceWrap* wrapPtr;
+                StreamSourceWrap* pwrap = this.m_impl;
+                if (pwrap != null) {
+                    wrapPtr = pwrap;
+                    Module1.bfg(wrapPtr);
+                    Module1.delete((void*) wrapPtr);
+                }
+                this.m_impl = null;
+            } else {
+                this.ReleaseImpl();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+
+        ~CLC_StreamSource()
+        {
+            this.Dispose(false);
+        }
+    }
+}
