@@ -50,7 +50,7 @@ namespace CaptureCard_Net
             }
 
             IntPtr intPtr = IntPtr.Zero;
-            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.modeByIndex)
+            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
                 // For modeByIndex, the native layer receives the address of the cameraIndex
                 // parameter itself, so nothing is allocated. That address is valid only while this
@@ -70,7 +70,7 @@ namespace CaptureCard_Net
             // Only the string branch allocated memory. Freeing the parameter address from the
             // index branch would release memory the HGlobal allocator never handed out, so the
             // mode check has to stay.
-            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.modeByIndex && intPtr != IntPtr.Zero)
+            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && intPtr != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(intPtr);
             }
@@ -91,7 +91,7 @@ namespace CaptureCard_Net
 
             IntPtr intPtr = IntPtr.Zero;
 
-            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.modeByIndex)
+            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
                 // The index is passed by the address of the parameter, valid only for the duration
                 // of the native call below, and is never freed.
@@ -107,7 +107,7 @@ namespace CaptureCard_Net
             int ret = IMVFGApi.IMV_FG_OpenDeviceEx(mode, intPtr, ref m_camDevHandle);
             // Frees only the string allocation. The index address points to a parameter, not to
             // HGlobal memory.
-            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.modeByIndex && intPtr != IntPtr.Zero)
+            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && intPtr != IntPtr.Zero)
             {
                 Marshal.FreeHGlobal(intPtr);
             }

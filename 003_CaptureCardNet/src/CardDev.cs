@@ -86,7 +86,7 @@ namespace CaptureCard_Net
             // The native open takes an untyped pointer. Its target depends on mode: a 4-byte int
             // for modeByIndex, otherwise a null-terminated ANSI string.
             IntPtr intPtr = IntPtr.Zero;
-            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.modeByIndex)
+            if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
                 // Four bytes match the size of the Int32 written next. For example, cameraIndex 2
                 // is stored as one Int32 with value 2 in unmanaged memory.
