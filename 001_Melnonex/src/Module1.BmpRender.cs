@@ -1,7 +1,6 @@
 using System;
 using System.Security;
 using System.Runtime.InteropServices;
-using System.Runtime.CompilerServices;
 
 internal partial class Module1
 {
@@ -31,34 +30,34 @@ internal partial class Module1
 		Module1.ReleaseDC(hWnd, hdc);
 	}
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int DeleteDC(HDC__* p0);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int DeleteObject(void* p0);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int StretchBlt(HDC__* p0, int p1, int p2, int p3, int p4, HDC__* p5, int p6, int p7, int p8, int p9, uint p10);
 
-	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int GetClientRect(HWND__* p0, tagRECT* p1);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int SetStretchBltMode(HDC__* p0, int p1);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* SelectObject(HDC__* p0, void* p1);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HBITMAP__* CreateDIBitmap(HDC__* p0, tagBITMAPINFOHEADER* p1, uint p2, void* p3, tagBITMAPINFO* p4, uint p5);
 
-	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern int ReleaseDC(HWND__* p0, HDC__* p1);
 
-	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("gdi32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HDC__* CreateCompatibleDC(HDC__* p0);
 
-	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
+	[DllImport("user32.dll", SetLastError=true, CallingConvention=CallingConvention.Cdecl), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern HDC__* GetDC(HWND__* p0);
 }
 
