@@ -8,17 +8,6 @@ using ThridLibray;
 namespace ZENREREX
 {
     /// <summary>
-    /// The native callback behind the function pointer must have exactly this parameter list. The
-    /// marshaller builds the call from this signature, so a mismatch corrupts the call stack.
-    /// </summary>
-    public delegate void GrabbedDelegate(IntPtr param, IntPtr raw, int size, int width, int height);
-    /// <summary>
-    /// This is the frame-object variant of the callback. It is selected through the three-argument
-    /// GrabHandle constructor that StartGrabbingEx uses.
-    /// </summary>
-    public delegate void GrabbedDelegateFrame(IntPtr param, HRFrame frame);
-
-    /// <summary>
     /// This GUID is the COM class identity that registered clients bind to. Changing it makes
     /// existing registrations and client references no longer find this class.
     /// </summary>

@@ -31,6 +31,10 @@ namespace ZENREREX
     [UnmanagedFunctionPointer(CallingConvention.Winapi, CharSet = CharSet.Auto)]
     public delegate void GrabbedDelegate(IntPtr param, IntPtr data, int len, int width, int height);
 
+    /// <summary>
+    /// This is the frame-object variant of the callback. It is selected through the three-argument
+    /// GrabHandle constructor that StartGrabbingEx uses.
+    /// </summary>
     [UnmanagedFunctionPointer(CallingConvention.Winapi, CharSet = CharSet.Auto)]
     public delegate void GrabbedDelegateFrame(IntPtr param, HRFrame frame);
 }
