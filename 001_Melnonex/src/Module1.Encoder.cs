@@ -15,7 +15,7 @@ internal partial class Module1
 		int palette = Module1.PaletteSize(depth);
 		int offset = (fileHeader ? 14 : 0) + 40 + palette;
 		int rowBytes = Module1.RowBytesByDepth(width, depth);
-		int srcRow = convert ? Module1.RowBytesByPixelType(width, pixelType) : rowBytes;
+		int srcRow = convert ? Module1.RawRowBytes(width, pixelType) : rowBytes;
 		if (src == null || dst == null || height <= 0 || rowBytes <= 0 || (convert && depth != 8 && depth != 24 && depth != 32)
 			|| (long)srcRow * height > nLen || offset + (long)rowBytes * height > nSize)
 		{
@@ -76,12 +76,21 @@ internal partial class Module1
 	}
 
 	/// <summary>
-	/// The red, green and blue of the raw pixel at (x, y), rows RowBytesByPixelType apart. Mono
+	/// A raw row's size: RowBytesByPixelType's, but three bytes a pixel for the RGB and BGR formats
+	/// it leaves to its one-byte fallback.
+	/// </summary>
+	internal static int RawRowBytes(int width, RawPixelType pt)
+	{
+		return (pt == RawPixelType.PixelType_RGB8_Packed || pt == RawPixelType.PixelType_BGR8_Packed) ? Module1.RowBytesByDepth(width, 24) : Module1.RowBytesByPixelType(width, pt);
+	}
+
+	/// <summary>
+	/// The red, green and blue of the raw pixel at (x, y), rows RawRowBytes apart. Mono
 	/// and any format not handled below give grey.
 	/// </summary>
 	internal unsafe static void RawPixelToRgb(byte* src, RawPixelType pt, int width, int height, int x, int y, byte* rgb)
 	{
-		int stride = Module1.RowBytesByPixelType(width, pt);
+		int stride = Module1.RawRowBytes(width, pt);
 		byte* row = src + y * stride;
 		switch (Module1.ScanTypeOf(pt))
 		{

@@ -9,16 +9,11 @@ namespace ZENREREX
     [System.Security.SecurityCritical]
     public class HRDisplay : ActiveXControl
     {
-        [DllImport("CLIDelegate.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern int HR_BmpEncodeLength(int width, int height, int depth);
-        [DllImport("CLIDelegate.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern void HR_EncodeRawToBmp(System.IntPtr pRaw, int nRaw, GvspPixelFormatType format, int width, int height, int depth, System.IntPtr pBmp, int nBmp);
-        [DllImport("CLIDelegate.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern int HR_DIBEncodeLength(int width, int height, int depth);
-        [DllImport("CLIDelegate.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern void HR_EncodeRawToDIB(System.IntPtr pRaw, int nRaw, GvspPixelFormatType format, int width, int height, int depth, System.IntPtr pBmp, int nBmp);
-        [DllImport("CLIDelegate.dll", CallingConvention = CallingConvention.StdCall)]
-        static extern void HR_BmpRender(System.IntPtr pBmp, int nBmp, System.IntPtr pWnd);
+        static int HR_BmpEncodeLength(int width, int height, int depth) => Module1.HR_BmpEncodeLength(width, height, depth);
+        static unsafe void HR_EncodeRawToBmp(System.IntPtr pRaw, int nRaw, GvspPixelFormatType format, int width, int height, int depth, System.IntPtr pBmp, int nBmp) => Module1.HR_EncodeRawToBmp((byte*)pRaw, nRaw, (RawPixelType)format, width, height, depth, (byte*)pBmp, nBmp);
+        static int HR_DIBEncodeLength(int width, int height, int depth) => Module1.HR_DIBEncodeLength(width, height, depth);
+        static unsafe void HR_EncodeRawToDIB(System.IntPtr pRaw, int nRaw, GvspPixelFormatType format, int width, int height, int depth, System.IntPtr pBmp, int nBmp) => Module1.HR_EncodeRawToDIB((byte*)pRaw, nRaw, (RawPixelType)format, width, height, depth, (byte*)pBmp, nBmp);
+        static unsafe void HR_BmpRender(System.IntPtr pBmp, int nBmp, System.IntPtr pWnd) => Module1.HR_BmpRender((byte*)pBmp, nBmp, (HWND__*)pWnd);
        
         ImageBuffer _Buffer = new ImageBuffer();
         public void Mono8Display(System.IntPtr pRaw, int nRaw, int width, int height, System.IntPtr pWnd)
