@@ -8,13 +8,15 @@ using Xunit;
 using static CaptureCard_Net.IMVFGDefine;
 
 [Collection("MVSDKmd")]
-public class CaptureCardGrabTests
+public class CaptureCardGrabTests : IDisposable
 {
+    public void Dispose() => CardCalls.CloseAll();
+
     const IMV_FG_EGrabStrategy Sequential = IMV_FG_EGrabStrategy.IMV_FG_GRAB_STRARTEGY_SEQUENTIAL;
 
     static CardDev Grabber(uint index, uint buffers, double fps = 200, string pixelFormat = "Mono8")
     {
-        var card = Card.Open(index);
+        var card = CardCalls.Open(index);
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetIntFeatureValue("Width", 128));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetIntFeatureValue("Height", 64));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetEnumFeatureSymbol("PixelFormat", pixelFormat));
@@ -91,7 +93,7 @@ public class CaptureCardGrabTests
         // sequential: the oldest frame; with both buffers full the later frames are lost
         var card = Grabber(0, 2, fps: 500);
         card.IMV_FG_StartGrabbingEx(0, Sequential);
-        Card.WaitFor(() => ClStats(card).lostPacketBlock > 3);
+        CardCalls.WaitFor(() => ClStats(card).lostPacketBlock > 3);
         var f = Get(card);
         Assert.Equal(1ul, f.frameInfo.blockId);
         card.IMV_FG_ReleaseFrame(ref f);
@@ -100,7 +102,7 @@ public class CaptureCardGrabTests
         // latest image: older frames are dropped for newer ones, none lost
         card.IMV_FG_ResetStatisticsInfo();
         card.IMV_FG_StartGrabbingEx(0, IMV_FG_EGrabStrategy.IMV_FG_GRAB_STRARTEGY_LATEST_IMAGE);
-        Card.WaitFor(() => ClStats(card).imageReceived > 10);
+        CardCalls.WaitFor(() => ClStats(card).imageReceived > 10);
         f = Get(card);
         Assert.True(f.frameInfo.blockId > 10);
         Assert.Equal(0u, ClStats(card).lostPacketBlock);
@@ -110,7 +112,7 @@ public class CaptureCardGrabTests
         // upcoming image: a frame made after the call
         card.IMV_FG_ResetStatisticsInfo();
         card.IMV_FG_StartGrabbingEx(0, IMV_FG_EGrabStrategy.IMV_FG_GRAB_STRARTEGY_UPCOMING_IMAGE);
-        Card.WaitFor(() => ClStats(card).imageReceived > 20);
+        CardCalls.WaitFor(() => ClStats(card).imageReceived > 20);
         uint before = ClStats(card).imageReceived;
         f = Get(card);
         Assert.True(f.frameInfo.blockId > before);
@@ -159,7 +161,7 @@ public class CaptureCardGrabTests
         IMV_FG_FrameCallBack cb = (ref IMV_FG_Frame f, IntPtr user) => { lock (seen) seen.Add((f.frameInfo.blockId, f.frameInfo.size, user)); };
         Assert.Equal(IMV_FG_OK, card.IMV_FG_AttachGrabbing(cb, 99));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_StartGrabbingEx(5, Sequential));
-        Card.WaitFor(() => { lock (seen) return seen.Count == 5; });
+        CardCalls.WaitFor(() => { lock (seen) return seen.Count == 5; });
         Assert.Equal(Enumerable.Range(1, 5).Select(i => ((ulong)i, 128u * 64, (IntPtr)99)), seen);
         // frames went to the callback, not to the GetFrame queue
         var frame = new IMV_FG_Frame();
@@ -175,7 +177,7 @@ public class CaptureCardGrabTests
         var card = Grabber(1, 2);
         card.IMV_FG_StartGrabbingEx(10, Sequential);
         var st = new IMV_FG_StreamStatisticsInfo();
-        Card.WaitFor(() => card.IMV_FG_GetStatisticsInfo(ref st) == IMV_FG_OK && st.gigeStatisticsInfo.lostPacketBlock == 8);
+        CardCalls.WaitFor(() => card.IMV_FG_GetStatisticsInfo(ref st) == IMV_FG_OK && st.gigeStatisticsInfo.lostPacketBlock == 8);
         card.IMV_FG_StopGrabbing();
         Assert.Equal(IMV_FG_EDeviceType.IMV_FG_TYPE_GIGE_DEVICE, st.nDeviceType);
         var g = st.gigeStatisticsInfo;

@@ -13,13 +13,23 @@ using static CaptureCard_Net.IMVFGDefine;
 [CollectionDefinition("MVSDKmd", DisableParallelization = true)]
 public class MVSDKmdCollection { }
 
-public static class Card
+public static class CardCalls
 {
+    static readonly List<CardDev> opened = new List<CardDev>();
+
     public static CardDev Open(uint index)
     {
         var card = new CardDev();
+        opened.Add(card);
         Assert.Equal(IMV_FG_OK, card.IMV_FG_OpenInterface(index));
         return card;
+    }
+
+    // after each test, so that one failing midway leaves no card open or grabbing for the next
+    public static void CloseAll()
+    {
+        opened.ForEach(c => { c.IMV_FG_StopGrabbing(); c.IMV_FG_CloseInterface(); });
+        opened.Clear();
     }
 
     public static T[] Entries<T>(IntPtr list, uint count) =>
@@ -50,8 +60,10 @@ public static class Card
 }
 
 [Collection("MVSDKmd")]
-public class CaptureCardTests
+public class CaptureCardTests : IDisposable
 {
+    public void Dispose() => CardCalls.CloseAll();
+
     const IMV_FG_EInterfaceType CL = IMV_FG_EInterfaceType.typeCLInterface;
 
     [Fact]
@@ -63,12 +75,12 @@ public class CaptureCardTests
     [Fact]
     public void EnumInterface_ListsTheCardsOfTheTypeAsked()
     {
-        var all = Card.Interfaces(IMV_FG_EInterfaceType.typeInterfaceAll);
+        var all = CardCalls.Interfaces(IMV_FG_EInterfaceType.typeInterfaceAll);
         Assert.Equal(2, all.Length);
         Assert.Equal(2, all.Select(i => i.interfaceKey).Distinct().Count());
-        var cl = Assert.Single(Card.Interfaces(CL));
+        var cl = Assert.Single(CardCalls.Interfaces(CL));
         Assert.Equal(CL, cl.nInterfaceType);
-        Assert.Empty(Card.Interfaces(IMV_FG_EInterfaceType.typeCXPInterface));
+        Assert.Empty(CardCalls.Interfaces(IMV_FG_EInterfaceType.typeCXPInterface));
         var list = new IMV_FG_INTERFACE_INFO_LIST();
         Assert.Equal(IMV_FG_INVALID_PARAM, CardDev.IMV_FG_EnumInterface(unchecked((uint)IMV_FG_EInterfaceType.typeUndefinedInterface), ref list));
     }
@@ -76,7 +88,7 @@ public class CaptureCardTests
     [Fact]
     public void OpenInterface_ByIndexKeyAndUserId_ThenClose()
     {
-        var infos = Card.Interfaces(IMV_FG_EInterfaceType.typeInterfaceAll);
+        var infos = CardCalls.Interfaces(IMV_FG_EInterfaceType.typeInterfaceAll);
         var card = new CardDev();
         Assert.False(card.IMV_FG_IsOpenInterface());
         Assert.Equal(IMV_FG_OK, card.IMV_FG_OpenInterface(1));
@@ -84,11 +96,11 @@ public class CaptureCardTests
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetStringFeatureValue("DeviceUserID", "left-grabber"));
 
         Assert.Equal(IMV_FG_OK, card.IMV_FG_OpenInterfaceEx(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX, 0));
-        Assert.Equal(infos[0].modelName, Card.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
+        Assert.Equal(infos[0].modelName, CardCalls.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_OpenInterfaceEx(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_DEVICE_USERID, 0, "left-grabber"));
-        Assert.Equal(infos[1].modelName, Card.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
+        Assert.Equal(infos[1].modelName, CardCalls.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_OpenInterfaceEx(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_CAMERAKEY, 0, infos[0].interfaceKey));
-        Assert.Equal(infos[0].modelName, Card.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
+        Assert.Equal(infos[0].modelName, CardCalls.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceModelName", ref s), s)));
 
         Assert.Equal(IMV_FG_OK, card.IMV_FG_CloseInterface());
         Assert.False(card.IMV_FG_IsOpenInterface());
@@ -102,20 +114,20 @@ public class CaptureCardTests
     [Fact]
     public void EnumDevices_ListsTheCamerasBehindOpenCards()
     {
-        var card = Card.Open(0);
-        var cam = Assert.Single(Card.Cameras(CL));
+        var card = CardCalls.Open(0);
+        var cam = Assert.Single(CardCalls.Cameras(CL));
         Assert.Equal(IMV_FG_EDeviceType.IMV_FG_TYPE_CL_DEVICE, cam.nDeviceType);
-        Assert.Equal(Card.Interfaces(CL)[0].interfaceKey, cam.FGInterfaceInfo.interfaceKey);
+        Assert.Equal(CardCalls.Interfaces(CL)[0].interfaceKey, cam.FGInterfaceInfo.interfaceKey);
         Assert.False(string.IsNullOrEmpty(cam.cameraKey));
         card.IMV_FG_CloseInterface();
-        Assert.Empty(Card.Cameras(CL));
+        Assert.Empty(CardCalls.Cameras(CL));
     }
 
     [Fact]
     public void OpenDevice_ByIndexKeyAndUserId_ThenClose()
     {
-        var card = Card.Open(0);
-        string key = Card.Cameras(CL)[0].cameraKey;
+        var card = CardCalls.Open(0);
+        string key = CardCalls.Cameras(CL)[0].cameraKey;
         var cam = new CamDev();
         Assert.Equal(IMV_FG_OK, cam.IMV_FG_OpenDevice(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX, 0));
         Assert.True(cam.IMV_FG_IsDeviceOpen());
@@ -135,7 +147,7 @@ public class CaptureCardTests
     [Fact]
     public void Features_OnCardAndCamera_ReadBackWhatWasSet()
     {
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         long v = 0, min = 0, max = 0, inc = 0;
         var type = IMV_FG_EFeatureType.IMV_FG_FEATURE_UNDEFINED;
         Assert.True(card.IMV_FG_GetFeatureType("Width", ref type));
@@ -161,7 +173,7 @@ public class CaptureCardTests
         var entries = new IMV_FG_EnumEntryList { nEnumEntryBufferSize = n * (uint)Marshal.SizeOf<IMV_FG_EnumEntryInfo>() };
         entries.pEnumEntryInfo = Marshal.AllocHGlobal((int)entries.nEnumEntryBufferSize);
         Assert.Equal(IMV_FG_OK, card.IMV_FG_GetEnumFeatureEntrys("PixelFormat", ref entries));
-        var names = Card.Entries<IMV_FG_EnumEntryInfo>(entries.pEnumEntryInfo, n);
+        var names = CardCalls.Entries<IMV_FG_EnumEntryInfo>(entries.pEnumEntryInfo, n);
         Marshal.FreeHGlobal(entries.pEnumEntryInfo);
         Assert.Contains(names, e => e.name == "Mono8" && e.value == (ulong)IMV_FG_EPixelType.IMV_FG_PIXEL_TYPE_Mono8);
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetEnumFeatureSymbol("PixelFormat", "BayerGB8"));
@@ -169,15 +181,15 @@ public class CaptureCardTests
         card.IMV_FG_GetEnumFeatureValue("PixelFormat", ref ev);
         Assert.Equal((ulong)IMV_FG_EPixelType.IMV_FG_PIXEL_TYPE_BayGB8, ev);
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetEnumFeatureValue("PixelFormat", (ulong)IMV_FG_EPixelType.IMV_FG_PIXEL_TYPE_Mono8));
-        Assert.Equal("Mono8", Card.Str(s => (card.IMV_FG_GetEnumFeatureSymbol("PixelFormat", ref s), s)));
+        Assert.Equal("Mono8", CardCalls.Str(s => (card.IMV_FG_GetEnumFeatureSymbol("PixelFormat", ref s), s)));
 
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SetStringFeatureValue("DeviceUserID", "line 3"));
-        Assert.Equal("line 3", Card.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceUserID", ref s), s)));
+        Assert.Equal("line 3", CardCalls.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceUserID", ref s), s)));
         // UserSetLoad brings back the factory table
         Assert.Equal(IMV_FG_OK, card.IMV_FG_ExecuteCommandFeature("UserSetLoad"));
         card.IMV_FG_GetIntFeatureValue("Width", ref v);
         Assert.Equal(640, v);
-        Assert.NotEqual("line 3", Card.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceUserID", ref s), s)));
+        Assert.NotEqual("line 3", CardCalls.Str(s => (card.IMV_FG_GetStringFeatureValue("DeviceUserID", ref s), s)));
 
         var cam = new CamDev();
         Assert.Equal(IMV_FG_OK, cam.IMV_FG_OpenDevice(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX, 0));
@@ -216,7 +228,7 @@ public class CaptureCardTests
         Assert.False(closed.IMV_FG_GetFeatureType("Width", ref type));
         Assert.False(closed.IMV_FG_FeatureIsValid("Width"));
 
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         Assert.Equal(IMV_FG_INVALID_PARAM, card.IMV_FG_GetIntFeatureValue("NoSuchFeature", ref v));
         Assert.Equal(IMV_FG_ERROR_PROPERTY_TYPE, card.IMV_FG_SetDoubleFeatureValue("Width", 800));
         Assert.Equal(IMV_FG_ERROR_PROPERTY_TYPE, card.IMV_FG_GetIntFeatureValue("PixelFormat", ref v));
@@ -242,7 +254,7 @@ public class CaptureCardTests
     public void GenICamXml_AndDeviceCfg_SaveAndRestoreTheCard()
     {
         string dir = Directory.CreateTempSubdirectory().FullName;
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         card.IMV_FG_SetIntFeatureValue("Width", 800);
         card.IMV_FG_SetEnumFeatureSymbol("PixelFormat", "BayerBG8");
         Assert.Equal(IMV_FG_OK, card.IMV_FG_DownLoadGenICamXML(Path.Combine(dir, "card.xml")));
@@ -258,7 +270,7 @@ public class CaptureCardTests
         long v = 0;
         card.IMV_FG_GetIntFeatureValue("Width", ref v);
         Assert.Equal(800, v);
-        Assert.Equal("BayerBG8", Card.Str(s => (card.IMV_FG_GetEnumFeatureSymbol("PixelFormat", ref s), s)));
+        Assert.Equal("BayerBG8", CardCalls.Str(s => (card.IMV_FG_GetEnumFeatureSymbol("PixelFormat", ref s), s)));
         card.IMV_FG_CloseInterface();
         Directory.Delete(dir, true);
     }
@@ -268,7 +280,7 @@ public class CaptureCardTests
     {
         string file = Path.GetTempFileName();
         File.WriteAllLines(file, new[] { "Gain=2.5", "BlackLevel=300", "NoSuchFeature=1", "DeviceModelName=X", "ReverseX=maybe", "no equals sign" });
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         var cam = new CamDev();
         cam.IMV_FG_OpenDevice(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX, 0);
         var errors = new IMV_FG_ErrorList();
@@ -288,7 +300,7 @@ public class CaptureCardTests
     [Fact]
     public void SubscribeConnectArg_TellsTheCameraWhenItsCardGoesAndComes()
     {
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         var cam = new CamDev();
         cam.IMV_FG_OpenDevice(IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX, 0);
         var seen = new List<(IMV_FG_EVType, IntPtr)>();
@@ -305,7 +317,7 @@ public class CaptureCardTests
     [Fact]
     public void SubscribeMsgChannelArg_GetsFrameStartAndEndOfEachFrame()
     {
-        var card = Card.Open(0);
+        var card = CardCalls.Open(0);
         card.IMV_FG_SetDoubleFeatureValue("AcquisitionFrameRate", 200);
         var seen = new List<(ushort, ulong)>();
         IMV_FG_MsgChannelCallBack cb = (ref IMV_FG_SMsgEventArg a, IntPtr user) =>
@@ -314,7 +326,7 @@ public class CaptureCardTests
         };
         Assert.Equal(IMV_FG_OK, card.IMV_FG_SubscribeMsgChannelArg(cb, 7));
         Assert.Equal(IMV_FG_OK, card.IMV_FG_StartGrabbingEx(2, IMV_FG_EGrabStrategy.IMV_FG_GRAB_STRARTEGY_SEQUENTIAL));
-        Card.WaitFor(() => { lock (seen) return seen.Count == 4; });
+        CardCalls.WaitFor(() => { lock (seen) return seen.Count == 4; });
         const ushort start = (ushort)MsgChannelEvent.IMV_FG_MSG_EVENT_ID_FRAME_START, end = (ushort)MsgChannelEvent.IMV_FG_MSG_EVENT_ID_FRAME_END;
         Assert.Equal(new[] { (start, 1ul), (end, 1ul), (start, 2ul), (end, 2ul) }, seen);
         card.IMV_FG_StopGrabbing();
