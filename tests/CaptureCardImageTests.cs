@@ -5,6 +5,7 @@ using Xunit;
 using static CaptureCard_Net.IMVFGDefine;
 
 // Job C12: the image calls a caller makes on an open card.
+[Collection("MVSDKmd")]
 public unsafe class CaptureCardImageTests : IDisposable
 {
     const IMV_FG_EPixelType Mono8 = IMV_FG_EPixelType.IMV_FG_PIXEL_TYPE_Mono8, RGB8 = IMV_FG_EPixelType.IMV_FG_PIXEL_TYPE_RGB8,

@@ -126,7 +126,7 @@ Console.WriteLine($"Brightness = {brightness / 2}; RestoreConfig() = {cam.Restor
 IntPtr raw = Marshal.AllocHGlobal(mono.Length);
 Marshal.Copy(mono, 0, raw, mono.Length);
 Console.WriteLine($"Mono8 frame for HRDisplay: {width}x{height}, {mono.Length} bytes");
-// DisplaySteps.Run(new HRDisplay(), raw, mono.Length, width, height, outDir);
+DisplaySteps.Run(new HRDisplay(), raw, mono.Length, width, height, outDir);
 
 cam.Close(true);
 Console.WriteLine($"Close(true): IsOpen = {cam.IsOpen}");

@@ -79,7 +79,7 @@ for (int i = 0; i < 3; i++)
     var fi = frame.frameInfo;
     Console.WriteLine($"IMV_FG_GetFrame: {r}, block {fi.blockId}, {fi.width}x{fi.height} {fi.pixelFormat}, {fi.size} bytes, timestamp {fi.timeStamp} ns");
     if (r != IMV_FG_OK) continue;
-    // ImageSteps: if (i == 0) ImageSteps.Run(card, frame, outDir);
+    if (i == 0) ImageSteps.Run(card, frame, outDir);
     Console.WriteLine($"IMV_FG_ReleaseFrame: {card.IMV_FG_ReleaseFrame(ref frame)}");
 }
 Console.WriteLine($"IMV_FG_StopGrabbing: {card.IMV_FG_StopGrabbing()}, IsGrabbing: {card.IMV_FG_IsGrabbing()}");

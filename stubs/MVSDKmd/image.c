@@ -11,6 +11,7 @@
 #include <jpeglib.h>
 #include <png.h>
 #include <tiffio.h>
+#include "mvsdkmd.h"
 
 #define IMV_FG_OK 0
 #define IMV_FG_ERROR (-101)
@@ -66,12 +67,9 @@ typedef struct {
     unsigned int nReserved[8];
 } IMV_FG_SaveImageToFileParam;
 
-/* Provided by the card/camera part of the stand-in; absent, any non-NULL handle is taken as open. */
-int mvsdk_handle_valid(void *handle) __attribute__((weak));
-
 static int check_handle(void *handle)
 {
-    if (handle == NULL || (mvsdk_handle_valid && !mvsdk_handle_valid(handle)))
+    if (handle == NULL || !mvsdk_handle_valid(handle))
         return IMV_FG_INVALID_HANDLE;
     return IMV_FG_OK;
 }
