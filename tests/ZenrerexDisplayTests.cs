@@ -81,6 +81,11 @@ public unsafe class ZenrerexDisplayTests
         byte[] rgb = Run(new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12 }, n, (s, r) => d.RGBEncode(s, 12, 2, 2, "BGR8_Packed", r, n));
         Assert.Equal(12, n);
         Assert.Equal(new byte[] { 3, 2, 1, 6, 5, 4, 9, 8, 7, 12, 11, 10 }, rgb);
+
+        // YUYV holds two bytes a pixel: Y=100, U=V=128 is grey 100.
+        n = d.RGBEncodeLen(4, 2);
+        byte[] yuyv = Enumerable.Repeat(new byte[] { 100, 128 }, 8).SelectMany(p => p).ToArray();
+        Assert.Equal(Enumerable.Repeat((byte)100, 24), Run(yuyv, n, (s, r) => d.RGBEncode(s, 16, 4, 2, "YUV422_YUYV_Packed", r, n)));
     }
 
     [Fact]

@@ -236,11 +236,8 @@ internal partial class Module1
 		case RawPixelType.PixelType_BayerGB12:
 		case RawPixelType.PixelType_BayerBG12:
 		case RawPixelType.PixelType_YUV422_Packed:
-			result = width << 1;
-			return result;
-		// YUYV is counted at four bytes per pixel here, double the YUV422_Packed figure above.
 		case RawPixelType.PixelType_YUV422_YUYV_Packed:
-			result = width << 2;
+			result = width << 1;
 			return result;
 		case RawPixelType.PixelType_YUV444_Packed:
 			result = width * 3;
