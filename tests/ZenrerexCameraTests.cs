@@ -65,6 +65,21 @@ public class ZenrerexCameraTests
         Assert.Equal("Mono8", cam.ImagePixelFormat);
         cam.Close(true);
         Assert.False(cam.IsOpen);
+        // Close(false) while grabbing stops the stream before closing: reopened, the camera gets each frame once
+        var ids = new List<string>();
+        GrabbedDelegateFrame d = (param, frame) => { lock (ids) ids.Add(frame.BlockID); };
+        for (int i = 0; i < 8; i++)
+        {
+            cam.Open(true);
+            lock (ids) ids.Clear();
+            cam.StartGrabbingEx(Marshal.GetFunctionPointerForDelegate(d), IntPtr.Zero, true);
+            WaitFor(() => { lock (ids) return ids.Count >= 2; });
+            lock (ids) Assert.Equal(ids.Count, ids.Distinct().Count());
+            cam.Close(false);
+            WaitFor(() => !cam.IsOpen);
+            Thread.Sleep(20);
+        }
+        GC.KeepAlive(d);
     }
 
     [Fact]
@@ -216,6 +231,7 @@ public class ZenrerexCameraTests
     [Fact]
     public void Z11_ObjectSafety_SafeForScriptingAndInitialisation()
     {
+        Assert.Equal(new Guid("CB5BDC81-93C1-11CF-8F20-00805F2CB7C8"), typeof(IObjectSafety).GUID);
         IObjectSafety s = new HREnumerator();
         Guid iid = Guid.Empty;
         int supported = 0, enabled = 0;

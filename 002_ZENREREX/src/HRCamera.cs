@@ -136,12 +136,13 @@ namespace ZENREREX
 
         /// <summary>
         /// Handler for the device's ImageGrabbed event. It runs on the grab loop thread. _Handler
-        /// is null-checked because StopGrabbing clears it while frames may still be arriving.
+        /// is read once and null-checked because StopGrabbing clears it while frames may still be arriving.
         /// </summary>
         private void OnGrabbing(object sender, IGrabbedEventArg e)
         {
-            if (_Handler != null)
-                _Handler.Notify(e.GrabResult);
+            GrabHandle handler = _Handler;
+            if (handler != null)
+                handler.Notify(e.GrabResult);
         }
 
         /// <summary>
@@ -243,6 +244,11 @@ namespace ZENREREX
         /// </summary>
         public bool GetFrame(IntPtr pRaw, ref int nImageSize, ref int nWidth, ref int nHeight, ref int nImagePaddingX, ref int nImagePaddingY,IntPtr pPixForamt, IntPtr pBlockID, IntPtr pTimeStamp, int nTimeOut)
         {
+            if (_Device == null)
+            {
+                throw new InvalidOperationException("Device is invalid");
+            }
+
             IGrabbedRawData grabResult;
             if (_Device.WaitForFrameTriggerReady(out grabResult, nTimeOut))
             {
@@ -338,9 +344,9 @@ namespace ZENREREX
         }
 
         /// <summary>
-        /// The nested StopGrabbing runs inside the close task, so with isWait true it blocks until
-        /// grabbing has stopped. Only then is the device closed, which keeps Close from tearing
-        /// down the device under an active stream.
+        /// The nested StopGrabbing runs inside the close task and always blocks until grabbing has
+        /// stopped. Only then is the device closed, which keeps Close from tearing down the device
+        /// under an active stream.
         /// </summary>
         public void Close(bool isWait)
         {
@@ -351,7 +357,7 @@ namespace ZENREREX
 
             Task task = new TaskFactory().StartNew(() =>
                 {
-                    StopGrabbing(isWait);
+                    StopGrabbing(true);
                     _Device.Close();
                 });
 

@@ -8,7 +8,7 @@ namespace ZENREREX
     /// Declared IUnknown-only so the vtable matches the COM interface the host queries.
     /// </summary>
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
-    [Guid("DBEE4B95-0020-4327-A06B-10AE80BE73B3")]
+    [Guid("CB5BDC81-93C1-11CF-8F20-00805F2CB7C8")]
     [ComImport]
     public interface IObjectSafety
     {
