@@ -73,13 +73,15 @@ public class CaptureCardTests : IDisposable
     }
 
     [Fact]
-    public void EnumInterface_ListsTheCardsOfTheTypeAsked()
+    public unsafe void EnumInterface_ListsTheCardsOfTheTypeAsked()
     {
         var all = CardCalls.Interfaces(IMV_FG_EInterfaceType.typeInterfaceAll);
         Assert.Equal(2, all.Length);
         Assert.Equal(2, all.Select(i => i.interfaceKey).Distinct().Count());
         var cl = Assert.Single(CardCalls.Interfaces(CL));
         Assert.Equal(CL, cl.nInterfaceType);
+        // the union's reserved words and the CameraLink view read the same bytes
+        Assert.Equal((0x304u, 0x304u), (cl.InterfaceInfo.CLInterfaceInfo.nPCIEInfo, cl.InterfaceInfo.nReserved[1]));
         Assert.Empty(CardCalls.Interfaces(IMV_FG_EInterfaceType.typeCXPInterface));
         var list = new IMV_FG_INTERFACE_INFO_LIST();
         Assert.Equal(IMV_FG_INVALID_PARAM, CardDev.IMV_FG_EnumInterface(unchecked((uint)IMV_FG_EInterfaceType.typeUndefinedInterface), ref list));

@@ -52,7 +52,7 @@ namespace CaptureCard_Net
         };
 
          [StructLayout(LayoutKind.Sequential)]
-        public struct IMV_CL_INTERFACE_INFO
+        public unsafe struct IMV_CL_INTERFACE_INFO
         {
             /// <summary>
             /// The mode enum marshals as a 4-byte int, matching the native field that precedes
@@ -63,12 +63,10 @@ namespace CaptureCard_Net
             public uint nPCIEInfo;                  // nPCIEInfo
 
             /// <summary>
-            /// ByValArray fields are inlined with a fixed length. When this struct is passed to
-            /// native code, the array must be allocated with exactly SizeConst elements, or
-            /// marshalling throws.
+            /// A fixed buffer keeps the reserved block inline and the struct free of object
+            /// references, so it can share the union's offset 0 with the reserved words.
             /// </summary>
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 64)]
-            public uint[] nReserved;                // nReserved
+            public fixed uint nReserved[64];        // nReserved
         };
 
         /// <summary>
@@ -78,10 +76,9 @@ namespace CaptureCard_Net
         /// FieldOffset 0.
         /// </summary>
         [StructLayout(LayoutKind.Explicit)]
-        public struct InterfaceInfo{
-            [MarshalAs(UnmanagedType.ByValArray, SizeConst = 128, ArraySubType = UnmanagedType.U4)]
+        public unsafe struct InterfaceInfo{
             [FieldOffset(0)]
-            public uint[] nReserved;
+            public fixed uint nReserved[128];
 
             [FieldOffset(0)]
             public IMV_CL_INTERFACE_INFO CLInterfaceInfo;
