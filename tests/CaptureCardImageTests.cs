@@ -4,7 +4,7 @@ using CaptureCard_Net;
 using Xunit;
 using static CaptureCard_Net.IMVFGDefine;
 
-// Job C12: the image calls a caller makes on an open card.
+// The image calls a caller makes on an open card.
 [Collection("MVSDKmd")]
 public unsafe class CaptureCardImageTests : IDisposable
 {

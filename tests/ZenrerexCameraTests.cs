@@ -41,7 +41,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z1_Enumerator_FindsCamerasByChannelKeyAndIp_NullWhenNone()
+    public void Enumerator_FindsCamerasByChannelKeyAndIp_NullWhenNone()
     {
         HREnumerator e = new HREnumerator();
         Assert.Equal(2, e.EnumDevice());
@@ -56,7 +56,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z2_Open_SetsMono8_Close_ClosesIt()
+    public void Open_SetsMono8_Close_ClosesIt()
     {
         HRCamera cam = new HREnumerator().GetDeviceByChannel(0);
         Assert.False(cam.IsOpen);
@@ -83,7 +83,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z3_RawCallback_GetsMovingFramesWithItsArgument_UntilStopped()
+    public void RawCallback_GetsMovingFramesWithItsArgument_UntilStopped()
     {
         HRCamera cam = OpenCamera();
         var frames = new List<(IntPtr param, int len, int w, int h, byte first)>();
@@ -102,7 +102,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z4_FrameCallback_GetsHRFramesInOrder()
+    public void FrameCallback_GetsHRFramesInOrder()
     {
         HRCamera cam = OpenCamera();
         cam.ImageWidth = 320;
@@ -120,7 +120,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z5_Polling_GetFrameCopiesAFrame_FalseOnTimeout()
+    public void Polling_GetFrameCopiesAFrame_FalseOnTimeout()
     {
         HRCamera cam = OpenCamera();
         cam.AcquisitionMode = "SingleFrame";
@@ -132,7 +132,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z6_Triggers_SoftwareGivesOneFramePerTrigger_LineNone_CloseFreeRuns()
+    public void Triggers_SoftwareGivesOneFramePerTrigger_LineNone_CloseFreeRuns()
     {
         HRCamera cam = OpenCamera();
         cam.OpenSoftwareTrigger();
@@ -155,7 +155,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z7_StreamSettings_BufferCountBoundsQueuedFrames_InterPacketTimeoutFalseWhileClosed()
+    public void StreamSettings_BufferCountBoundsQueuedFrames_InterPacketTimeoutFalseWhileClosed()
     {
         HRCamera cam = new HREnumerator().GetDeviceByChannel(0);
         Assert.False(cam.setInterPacketTimeout(100));
@@ -175,7 +175,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z8_Parameters_ReadEveryProperty_WriteEachKind_RefuseOutOfRangeAndReadOnly()
+    public void Parameters_ReadEveryProperty_WriteEachKind_RefuseOutOfRangeAndReadOnly()
     {
         HRCamera cam = OpenCamera();
         foreach (var p in typeof(HRCamera).GetProperties().Where(p => p.Name != "CurrentConfig"))
@@ -200,7 +200,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z9_UserSets_SaveSelectRestore_OnlyUser1AndUser2()
+    public void UserSets_SaveSelectRestore_OnlyUser1AndUser2()
     {
         HRCamera cam = OpenCamera();
         cam.Brightness = 10;
@@ -217,7 +217,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z10_Dispose_ClosesTheDevice_ThenEveryCallThrows()
+    public void Dispose_ClosesTheDevice_ThenEveryCallThrows()
     {
         HRCamera cam = OpenCamera();
         cam.StartGrabbing(IntPtr.Zero, IntPtr.Zero, true);
@@ -229,7 +229,7 @@ public class ZenrerexCameraTests
     }
 
     [Fact]
-    public void Z11_ObjectSafety_SafeForScriptingAndInitialisation()
+    public void ObjectSafety_SafeForScriptingAndInitialisation()
     {
         Assert.Equal(new Guid("CB5BDC81-93C1-11CF-8F20-00805F2CB7C8"), typeof(IObjectSafety).GUID);
         IObjectSafety s = new HREnumerator();

@@ -24,7 +24,7 @@ public unsafe class ZenrerexDisplayTests
     }
 
     [Fact]
-    public void D1_EncodeLen_CountsPixelsHeadersAndThe8BitPalette()
+    public void EncodeLen_CountsPixelsHeadersAndThe8BitPalette()
     {
         var d = new HRDisplay();
         Assert.Equal(640 * 480 * 3 + 54, d.BmpEncodeLen(640, 480, true));
@@ -34,7 +34,7 @@ public unsafe class ZenrerexDisplayTests
     }
 
     [Fact]
-    public void D2_CreateBmp_TakesEachBayerLayout_AndTheMono8DIBIsTheBmpWithoutFileHeader()
+    public void CreateBmp_TakesEachBayerLayout_AndTheMono8DIBIsTheBmpWithoutFileHeader()
     {
         var d = new HRDisplay();
         int n = d.BmpEncodeLen(4, 2, true);
@@ -52,7 +52,7 @@ public unsafe class ZenrerexDisplayTests
     }
 
     [Fact]
-    public void D3_Display_DrawsEachFormatStretchedIntoTheWindow()
+    public void Display_DrawsEachFormatStretchedIntoTheWindow()
     {
         var d = new HRDisplay();
         IntPtr wnd = GdiWindow.Create(8, 4, out string dir);
@@ -74,7 +74,7 @@ public unsafe class ZenrerexDisplayTests
     }
 
     [Fact]
-    public void D4_RGBEncode_WritesRedGreenBlueOfTheNamedFormat()
+    public void RGBEncode_WritesRedGreenBlueOfTheNamedFormat()
     {
         var d = new HRDisplay();
         int n = d.RGBEncodeLen(2, 2);
@@ -89,7 +89,7 @@ public unsafe class ZenrerexDisplayTests
     }
 
     [Fact]
-    public void D5_Rotate_TurnsRawAndDIBAboutTheCentre_AndBackAgain()
+    public void Rotate_TurnsRawAndDIBAboutTheCentre_AndBackAgain()
     {
         var d = new HRDisplay();
         byte[] raw = Enumerable.Range(1, 32).Select(i => (byte)i).ToArray(); // 8x4

@@ -4,7 +4,7 @@ using System.Runtime.InteropServices;
 using CaptureCard_Net;
 using static CaptureCard_Net.IMVFGDefine;
 
-// Job C12: the grabbed frame converted to BGR8, flipped, turned 90 degrees and saved as BMP and JPEG.
+// The grabbed frame converted to BGR8, flipped, turned 90 degrees and saved as BMP and JPEG.
 static class ImageSteps
 {
     public static void Run(CardDev card, IMV_FG_Frame frame, string outDir)
