@@ -10,7 +10,7 @@ internal partial class Module1
 	/// every pixel is turned into grey (depth 8) or BGR (depth 24 and 32). Nothing is written when
 	/// either buffer is too small.
 	/// </summary>
-	internal unsafe static void ast(byte* src, int nLen, RawPixelType pixelType, int width, int height, int depth, byte* dst, int nSize, [MarshalAs(UnmanagedType.U1)] bool fileHeader, [MarshalAs(UnmanagedType.U1)] bool convert)
+	internal unsafe static void EncodeBitmap(byte* src, int nLen, RawPixelType pixelType, int width, int height, int depth, byte* dst, int nSize, [MarshalAs(UnmanagedType.U1)] bool fileHeader, [MarshalAs(UnmanagedType.U1)] bool convert)
 	{
 		int palette = Module1.PaletteSize(depth);
 		int offset = (fileHeader ? 14 : 0) + 40 + palette;

@@ -2,7 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 
 /// <summary>
-/// Module1's image helpers, moved unchanged out of Module1.cs so that they build on their own.
+/// Module1's image helpers, moved out of Module1.cs so that they build on their own.
 /// </summary>
 internal partial class Module1
 {
@@ -29,16 +29,14 @@ internal partial class Module1
 	/// </summary>
 	internal static int EncodeLengthWithHeader(int nWidth, int nHeight, int depth, [MarshalAs(UnmanagedType.U1)] bool isHeader)
 	{
-		int result;
 		if (!isHeader)
 		{
-			result = Module1.HR_RGBEncodeLength(nWidth, nHeight, depth) + 40 + ((depth == 8) ? 1024 : 0);
+			return Module1.HR_RGBEncodeLength(nWidth, nHeight, depth) + 40 + ((depth == 8) ? 1024 : 0);
 		}
 		else
 		{
-			result = Module1.HR_RGBEncodeLength(nWidth, nHeight, depth) + 14 + 40 + ((depth == 8) ? 1024 : 0);
+			return Module1.HR_RGBEncodeLength(nWidth, nHeight, depth) + 14 + 40 + ((depth == 8) ? 1024 : 0);
 		}
-		return result;
 	}
 
 	/// <summary>
@@ -58,12 +56,12 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void HR_EncodeRGBToBmp(byte* pRGB, int nLen, int nWidth, int nHeight, int depth, byte* pBmp, int nSize)
 	{
-		Module1.ast(pRGB, nLen, RawPixelType.PixelType_RGB8_Packed, nWidth, nHeight, depth, pBmp, nSize, true, false);
+		Module1.EncodeBitmap(pRGB, nLen, RawPixelType.PixelType_RGB8_Packed, nWidth, nHeight, depth, pBmp, nSize, true, false);
 	}
 
 	internal unsafe static void HR_EncodeRawToBmp(byte* pRaw, int nLen, RawPixelType pt, int nWidth, int nHeight, int depth, byte* pBmp, int nSize)
 	{
-		Module1.ast(pRaw, nLen, pt, nWidth, nHeight, depth, pBmp, nSize, true, !((pt == RawPixelType.PixelType_Mono8 && depth == 8) || (pt == RawPixelType.PixelType_BGR8_Packed && depth == 24)));
+		Module1.EncodeBitmap(pRaw, nLen, pt, nWidth, nHeight, depth, pBmp, nSize, true, !((pt == RawPixelType.PixelType_Mono8 && depth == 8) || (pt == RawPixelType.PixelType_BGR8_Packed && depth == 24)));
 	}
 
 	/// <summary>
@@ -72,7 +70,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void HR_EncodeRawToDIB(byte* pRaw, int nLen, RawPixelType pt, int nWidth, int nHeight, int depth, byte* pBmp, int nSize)
 	{
-		Module1.ast(pRaw, nLen, pt, nWidth, nHeight, depth, pBmp, nSize, false, !((pt == RawPixelType.PixelType_Mono8 && depth == 8) || (pt == RawPixelType.PixelType_BGR8_Packed && depth == 24)));
+		Module1.EncodeBitmap(pRaw, nLen, pt, nWidth, nHeight, depth, pBmp, nSize, false, !((pt == RawPixelType.PixelType_Mono8 && depth == 8) || (pt == RawPixelType.PixelType_BGR8_Packed && depth == 24)));
 	}
 
 	/// <summary>
@@ -93,17 +91,14 @@ internal partial class Module1
 		return Module1.HR_RGBEncodeLength(nWidth, nHeight, depth) + ((depth == 8) ? 1064 : 40);
 	}
 
-	/// <summary>
-	/// Computed in double and narrowed back to float.
-	/// </summary>
 	internal static float fabsf(float _X)
 	{
-		return (float)Math.Abs((double)_X);
+		return Math.Abs(_X);
 	}
 
 	internal static float fabs(float _X)
 	{
-		return (float)Math.Abs((double)_X);
+		return Math.Abs(_X);
 	}
 
 	/// <summary>
@@ -111,12 +106,12 @@ internal partial class Module1
 	/// </summary>
 	internal static float SinDegrees(float theta)
 	{
-		return (float)Math.Sin((double)theta * 3.1415926535 / 180.0);
+		return (float)Math.Sin(theta * 3.1415926535 / 180.0);
 	}
 
 	internal static float CosDegrees(float theta)
 	{
-		return (float)Math.Cos((double)theta * 3.1415926535 / 180.0);
+		return (float)Math.Cos(theta * 3.1415926535 / 180.0);
 	}
 
 	/// <summary>
@@ -131,14 +126,14 @@ internal partial class Module1
 			// The pi constant is truncated to ten decimals. Results for 90 or 180 degrees are
 			// therefore near zero rather than exactly zero, so a span may round one unit high or
 			// low.
-			float radian = (float)((double)angle * 3.1415926535 / 180.0);
-			float sin = (float)Math.Sin((double)radian);
-			float cos = (float)Math.Cos((double)radian);
+			float radian = (float)(angle * 3.1415926535 / 180.0);
+			float sin = (float)Math.Sin(radian);
+			float cos = (float)Math.Cos(radian);
 			int halfWidth = nWidth >> 1;
 			int halfHeight = nHeight >> 1;
-			float fHalfHeight = (float)halfHeight;
+			float fHalfHeight = halfHeight;
 			double heightSin = (double)fHalfHeight * (double)sin;
-			float fHalfWidth = (float)halfWidth;
+			float fHalfWidth = halfWidth;
 			double widthCos = (double)fHalfWidth * (double)cos;
 			// The four corners of the half-size rectangle are rotated. The x and y spans of
 			// opposite corners are compared, and the larger span becomes the rotated extent.
@@ -148,20 +143,20 @@ internal partial class Module1
 			float y1 = (float)(heightCos - negSinWidth);
 			float x2 = (float)(widthCos + heightSin);
 			float y2 = (float)(heightCos - (double)fHalfWidth * (double)sin);
-			float negHalfHeight = (float)(-halfHeight);
+			float negHalfHeight = -halfHeight;
 			float x3 = (float)((double)negHalfHeight * (double)sin - widthCos);
 			float y3 = (float)((double)negHalfHeight * (double)cos - negSinWidth);
 			float x4 = (float)(widthCos - heightSin);
 			float y4 = (float)(negSinWidth - heightCos);
 			float spanX1 = (float)Math.Abs((double)(float)((double)x4 - (double)x1));
 			float spanX2 = (float)Math.Abs((double)(float)((double)x3 - (double)x2));
-			float maxX = ((double)spanX1 > (double)spanX2) ? spanX1 : spanX2;
+			float maxX = (spanX1 > spanX2) ? spanX1 : spanX2;
 			// Adding 0.5 before the int cast rounds to the nearest integer, for non-negative spans
 			// only.
 			int rotatedWidth = (int)(maxX + 0.5);
 			float spanY1 = (float)Math.Abs((double)(float)((double)y4 - (double)y1));
 			float spanY2 = (float)Math.Abs((double)(float)((double)y3 - (double)y2));
-			float maxY = ((double)spanY1 > (double)spanY2) ? spanY1 : spanY2;
+			float maxY = (spanY1 > spanY2) ? spanY1 : spanY2;
 			*newWidth = rotatedWidth * 8 + 31 >> 3 & -4;
 			*newHeight = (int)(maxY + 0.5);
 		}
@@ -173,21 +168,16 @@ internal partial class Module1
 	/// </summary>
 	internal static int PaletteSize(int BitCounts)
 	{
-		int result;
 		switch (BitCounts)
 		{
 		case 1:
-			result = 8;
-			return result;
+			return 8;
 		case 4:
-			result = 64;
-			return result;
+			return 64;
 		case 8:
-			result = 1024;
-			return result;
+			return 1024;
 		}
-		result = 0;
-		return result;
+		return 0;
 	}
 
 	/// <summary>
@@ -206,7 +196,6 @@ internal partial class Module1
 	/// </summary>
 	internal static int RowBytesByPixelType(int width, RawPixelType pt)
 	{
-		int result;
 		switch (pt)
 		{
 		case RawPixelType.PixelType_Mono10_Packed:
@@ -222,8 +211,7 @@ internal partial class Module1
 		case RawPixelType.PixelType_YUV411_Packed:
 			// The shift truncates an odd width. A width of 5 gives 7 bytes, though the packed
 			// pixels span 7.5 bytes.
-			result = width * 3 >> 1;
-			return result;
+			return width * 3 >> 1;
 		case RawPixelType.PixelType_Mono10:
 		case RawPixelType.PixelType_Mono12:
 		case RawPixelType.PixelType_Mono16:
@@ -237,24 +225,20 @@ internal partial class Module1
 		case RawPixelType.PixelType_BayerBG12:
 		case RawPixelType.PixelType_YUV422_Packed:
 		case RawPixelType.PixelType_YUV422_YUYV_Packed:
-			result = width << 1;
-			return result;
+			return width << 1;
 		case RawPixelType.PixelType_YUV444_Packed:
-			result = width * 3;
-			return result;
+			return width * 3;
 		}
-		result = width;
-		return result;
+		return width;
 	}
 
 	/// <summary>
 	/// Groups formats by scan kind. Every Bayer format, packed or not, maps to Scan_Three. Packed
 	/// mono and YUV formats map to Scan_Two. Everything else, including plain mono and RGB, falls
-	/// to Scan_Signal.
+	/// to Scan_Single.
 	/// </summary>
 	internal static tPixelScanType ScanTypeOf(RawPixelType pt)
 	{
-		tPixelScanType result;
 		switch (pt)
 		{
 		case RawPixelType.PixelType_BayerGR8:
@@ -277,19 +261,16 @@ internal partial class Module1
 		case RawPixelType.PixelType_BayerRG12_Packed:
 		case RawPixelType.PixelType_BayerGB12_Packed:
 		case RawPixelType.PixelType_BayerBG12_Packed:
-			result = tPixelScanType.PixelType_Scan_Three;
-			return result;
+			return tPixelScanType.PixelType_Scan_Three;
 		case RawPixelType.PixelType_Mono10_Packed:
 		case RawPixelType.PixelType_Mono12_Packed:
 		case RawPixelType.PixelType_YUV411_Packed:
 		case RawPixelType.PixelType_YUV422_Packed:
 		case RawPixelType.PixelType_YUV422_YUYV_Packed:
 		case RawPixelType.PixelType_YUV444_Packed:
-			result = tPixelScanType.PixelType_Scan_Two;
-			return result;
+			return tPixelScanType.PixelType_Scan_Two;
 		}
-		result = tPixelScanType.PixelType_Scan_Signal;
-		return result;
+		return tPixelScanType.PixelType_Scan_Single;
 	}
 
 	/// <summary>
@@ -300,7 +281,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void YuvToRgb(byte y, byte u, byte v, byte* r, byte* g, byte* b)
 	{
-		int red = (int)((v * 180 >> 7) + (int)y - 180);
+		int red = (v * 180 >> 7) + y - 180;
 		// The clamped value is stored through an sbyte, but it always lies in 0..255, so the byte
 		// written has the intended unsigned value.
 		sbyte clampedRed = (red >= 0) ? ((sbyte)((red > 255) ? 255 : red)) : (sbyte)0;
@@ -313,7 +294,7 @@ internal partial class Module1
 		*(sbyte*)g = clampedGreen;
 		// With u=v=128, blue is 228 + y - 228 = y. A high u with a bright y overflows past 255 and
 		// is clamped.
-		int blue = (int)((u * 228 >> 7) + (int)y - 228);
+		int blue = (u * 228 >> 7) + y - 228;
 		sbyte clampedBlue = (blue >= 0) ? ((sbyte)((blue > 255) ? 255 : blue)) : (sbyte)0;
 		*(sbyte*)b = clampedBlue;
 	}

@@ -44,7 +44,7 @@ internal enum RawPixelType
 /// </summary>
 internal enum tPixelScanType
 {
-	PixelType_Scan_Signal,
+	PixelType_Scan_Single,
 	PixelType_Scan_Two,
 	PixelType_Scan_Three,
 }
