@@ -49,30 +49,29 @@ namespace CaptureCard_Net
                 m_camDevHandle = IntPtr.Zero;
             }
 
-            IntPtr intPtr = IntPtr.Zero;
+            IntPtr pIdentifier = IntPtr.Zero;
             if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
-                // For modeByIndex, the native layer receives the address of the cameraIndex
+                // For IMV_FG_MODE_BY_INDEX, the native layer receives the address of the cameraIndex
                 // parameter itself, so nothing is allocated. That address is valid only while this
                 // method is running.
-                void* ipPtr = &cameraIndex;
-                intPtr = new IntPtr(ipPtr);
+                pIdentifier = new IntPtr(&cameraIndex);
             }
             else
             {
                 // Every other mode sends cameraStr as ANSI text in unmanaged memory. This memory
                 // must be freed after the call.
-                intPtr = Marshal.StringToHGlobalAnsi(cameraStr);
+                pIdentifier = Marshal.StringToHGlobalAnsi(cameraStr);
             }
 
             // On success, the native layer writes the camera handle into the field through ref.
-            int ret = IMVFGApi.IMV_FG_OpenDevice(mode, intPtr, ref m_camDevHandle);
+            int ret = IMVFGApi.IMV_FG_OpenDevice(mode, pIdentifier, ref m_camDevHandle);
             // Only the string branch allocated memory. Freeing the parameter address from the
             // index branch would release memory the HGlobal allocator never handed out, so the
             // mode check has to stay.
-            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && intPtr != IntPtr.Zero)
+            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && pIdentifier != IntPtr.Zero)
             {
-                Marshal.FreeHGlobal(intPtr);
+                Marshal.FreeHGlobal(pIdentifier);
             }
 
             return ret;
@@ -89,27 +88,26 @@ namespace CaptureCard_Net
                 m_camDevHandle = IntPtr.Zero;
             }
 
-            IntPtr intPtr = IntPtr.Zero;
+            IntPtr pIdentifier = IntPtr.Zero;
 
             if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
                 // The index is passed by the address of the parameter, valid only for the duration
                 // of the native call below, and is never freed.
-                void* ipPtr = &cameraIndex;
-                intPtr = new IntPtr(ipPtr);
+                pIdentifier = new IntPtr(&cameraIndex);
             }
             else
             {
-                intPtr = Marshal.StringToHGlobalAnsi(cameraStr);
+                pIdentifier = Marshal.StringToHGlobalAnsi(cameraStr);
             }
 
             // Same argument layout as IMV_FG_OpenDevice, but the call goes to the native Ex open.
-            int ret = IMVFGApi.IMV_FG_OpenDeviceEx(mode, intPtr, ref m_camDevHandle);
+            int ret = IMVFGApi.IMV_FG_OpenDeviceEx(mode, pIdentifier, ref m_camDevHandle);
             // Frees only the string allocation. The index address points to a parameter, not to
             // HGlobal memory.
-            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && intPtr != IntPtr.Zero)
+            if (mode != IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX && pIdentifier != IntPtr.Zero)
             {
-                Marshal.FreeHGlobal(intPtr);
+                Marshal.FreeHGlobal(pIdentifier);
             }
 
             return ret;

@@ -84,32 +84,32 @@ namespace CaptureCard_Net
             }
 
             // The native open takes an untyped pointer. Its target depends on mode: a 4-byte int
-            // for modeByIndex, otherwise a null-terminated ANSI string.
-            IntPtr intPtr = IntPtr.Zero;
+            // for IMV_FG_MODE_BY_INDEX, otherwise a null-terminated ANSI string.
+            IntPtr pIdentifier = IntPtr.Zero;
             if (mode == IMVFGDefine.IMV_FG_ECreateHandleMode.IMV_FG_MODE_BY_INDEX)
             {
                 // Four bytes match the size of the Int32 written next. For example, cameraIndex 2
                 // is stored as one Int32 with value 2 in unmanaged memory.
-                intPtr = Marshal.AllocHGlobal(4);
-                Marshal.WriteInt32(intPtr, cameraIndex);
+                pIdentifier = Marshal.AllocHGlobal(4);
+                Marshal.WriteInt32(pIdentifier, cameraIndex);
             }
             else
             {
-                // Every mode other than modeByIndex sends cameraStr. With the default empty
+                // Every mode other than IMV_FG_MODE_BY_INDEX sends cameraStr. With the default empty
                 // string, the native layer receives a pointer to an empty string, not a null
                 // pointer.
-                intPtr = Marshal.StringToHGlobalAnsi(cameraStr);
+                pIdentifier = Marshal.StringToHGlobalAnsi(cameraStr);
             }
 
             // The argument memory must stay allocated until this call returns. It is freed only
             // afterwards.
-            int ret = IMVFGApi.IMV_FG_OpenInterfaceEx(mode, intPtr, ref m_cardDevHandle);
+            int ret = IMVFGApi.IMV_FG_OpenInterfaceEx(mode, pIdentifier, ref m_cardDevHandle);
             // Both branches allocate with the HGlobal allocator, so the one FreeHGlobal below is
             // correct for either mode. This check runs whatever ret the open returned.
-            if (intPtr != IntPtr.Zero)
+            if (pIdentifier != IntPtr.Zero)
             {
-                Marshal.FreeHGlobal(intPtr);
-                intPtr = IntPtr.Zero;
+                Marshal.FreeHGlobal(pIdentifier);
+                pIdentifier = IntPtr.Zero;
             }
 
             // The native status code is returned unchanged. The handle field holds whatever the
