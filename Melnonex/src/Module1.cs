@@ -49,7 +49,7 @@ internal partial class Module1
 	public unsafe static extern void SpCountedBase_Dtor(Melnonex.Memory.Detail.sp_counted_base* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern BoolNodeWrap* BoolNodeWrap_Ctor(BoolNodeWrap* p0, ac* p1);
+	public unsafe static extern BoolNodeWrap* BoolNodeWrap_Ctor(BoolNodeWrap* p0, BoolNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -60,14 +60,14 @@ internal partial class Module1
 	public unsafe static extern bool BoolNodeWrap_SetValue(BoolNodeWrap* p0, [MarshalAs(UnmanagedType.U1)] bool p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern CmdNodeWrap* CmdNodeWrap_Ctor(CmdNodeWrap* p0, ad* p1);
+	public unsafe static extern CmdNodeWrap* CmdNodeWrap_Ctor(CmdNodeWrap* p0, CmdNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool CmdNodeWrap_Execute(CmdNodeWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern DoubleNodeWrap* DoubleNodeWrap_Ctor(DoubleNodeWrap* p0, ae* p1);
+	public unsafe static extern DoubleNodeWrap* DoubleNodeWrap_Ctor(DoubleNodeWrap* p0, DoubleNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -86,7 +86,7 @@ internal partial class Module1
 	public unsafe static extern bool DoubleNodeWrap_GetMax(DoubleNodeWrap* p0, double* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern EnumNodeWrap* EnumNodeWrap_Ctor(EnumNodeWrap* p0, af* p1);
+	public unsafe static extern EnumNodeWrap* EnumNodeWrap_Ctor(EnumNodeWrap* p0, EnumNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bi* EnumNodeWrap_GetSymbol(EnumNodeWrap* p0);
@@ -99,7 +99,7 @@ internal partial class Module1
 	public unsafe static extern bi* EnumNodeWrap_GetSymbolList(EnumNodeWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern IntNodeWrap* IntNodeWrap_Ctor(IntNodeWrap* p0, ag* p1);
+	public unsafe static extern IntNodeWrap* IntNodeWrap_Ctor(IntNodeWrap* p0, IntNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -122,7 +122,7 @@ internal partial class Module1
 	public unsafe static extern bool IntNodeWrap_GetIncrement(IntNodeWrap* p0, long* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern StringNodeWrap* StringNodeWrap_Ctor(StringNodeWrap* p0, ah* p1);
+	public unsafe static extern StringNodeWrap* StringNodeWrap_Ctor(StringNodeWrap* p0, StringNode* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bi* StringNodeWrap_GetValue(StringNodeWrap* p0);
@@ -199,115 +199,115 @@ internal partial class Module1
 	public unsafe static extern int CameraWrap_LoadConfig(CameraWrap* p0, sbyte* p1, bi** p2);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void CameraPtr_Dtor(Melnonex.Memory.bj* p0);
+	public unsafe static extern void CameraPtr_Dtor(Melnonex.Memory.CameraPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern AcquisitionControlWrap* AcquisitionControlWrap_Ctor(AcquisitionControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ad* AcquisitionControlWrap_GetCmdNode1(AcquisitionControlWrap* p0);
+	public unsafe static extern CmdNode* AcquisitionControlWrap_GetCmdNode1(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ad* AcquisitionControlWrap_GetCmdNode2(AcquisitionControlWrap* p0);
+	public unsafe static extern CmdNode* AcquisitionControlWrap_GetCmdNode2(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* AcquisitionControlWrap_GetIntNode1(AcquisitionControlWrap* p0);
+	public unsafe static extern IntNode* AcquisitionControlWrap_GetIntNode1(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AcquisitionControlWrap_GetDoubleNode1(AcquisitionControlWrap* p0);
+	public unsafe static extern DoubleNode* AcquisitionControlWrap_GetDoubleNode1(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode1(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode1(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode2(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode2(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode3(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode3(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AcquisitionControlWrap_GetDoubleNode2(AcquisitionControlWrap* p0);
+	public unsafe static extern DoubleNode* AcquisitionControlWrap_GetDoubleNode2(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode4(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode4(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AcquisitionControlWrap_GetDoubleNode3(AcquisitionControlWrap* p0);
+	public unsafe static extern DoubleNode* AcquisitionControlWrap_GetDoubleNode3(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode5(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode5(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode6(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode6(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AcquisitionControlWrap_GetEnumNode7(AcquisitionControlWrap* p0);
+	public unsafe static extern EnumNode* AcquisitionControlWrap_GetEnumNode7(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ad* AcquisitionControlWrap_GetCmdNode3(AcquisitionControlWrap* p0);
+	public unsafe static extern CmdNode* AcquisitionControlWrap_GetCmdNode3(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* AcquisitionControlWrap_GetBoolNode1(AcquisitionControlWrap* p0);
+	public unsafe static extern BoolNode* AcquisitionControlWrap_GetBoolNode1(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AcquisitionControlWrap_GetDoubleNode4(AcquisitionControlWrap* p0);
+	public unsafe static extern DoubleNode* AcquisitionControlWrap_GetDoubleNode4(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AcquisitionControlWrap_GetDoubleNode5(AcquisitionControlWrap* p0);
+	public unsafe static extern DoubleNode* AcquisitionControlWrap_GetDoubleNode5(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* AcquisitionControlWrap_GetBoolNode2(AcquisitionControlWrap* p0);
+	public unsafe static extern BoolNode* AcquisitionControlWrap_GetBoolNode2(AcquisitionControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void AcquisitionControlPtr_Dtor(Melnonex.Memory.bk* p0);
+	public unsafe static extern void AcquisitionControlPtr_Dtor(Melnonex.Memory.AcquisitionControlPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void ParameterPtr_Dtor(Melnonex.Memory.bl* p0);
+	public unsafe static extern void ParameterPtr_Dtor(Melnonex.Memory.ParameterPtr* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern std.ai* StdString_Ctor(std.ai* p0, sbyte* p1);
+	public unsafe static extern std.basic_string* StdString_Ctor(std.basic_string* p0, sbyte* p1);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void StdString_Dtor(std.ai* p0);
+	public unsafe static extern void StdString_Dtor(std.basic_string* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern sbyte* StdString_CStr(std.ai* p0);
+	public unsafe static extern sbyte* StdString_CStr(std.basic_string* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ulong StdString_Size(std.ai* p0);
+	public unsafe static extern ulong StdString_Size(std.basic_string* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void BoolNodeHolder_Dtor(ck* p0);
+	public unsafe static extern void BoolNodeHolder_Dtor(BoolNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void BoolNode_Release(ac* p0);
+	public unsafe static extern void BoolNode_Release(BoolNode* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void CmdNodeHolder_Dtor(cl* p0);
+	public unsafe static extern void CmdNodeHolder_Dtor(CmdNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void CmdNode_Release(ad* p0);
+	public unsafe static extern void CmdNode_Release(CmdNode* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DoubleNodeHolder_Dtor(cm* p0);
+	public unsafe static extern void DoubleNodeHolder_Dtor(DoubleNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DoubleNode_Release(ae* p0);
+	public unsafe static extern void DoubleNode_Release(DoubleNode* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EnumNodeHolder_Dtor(cn* p0);
+	public unsafe static extern void EnumNodeHolder_Dtor(EnumNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EnumNode_Release(af* p0);
+	public unsafe static extern void EnumNode_Release(EnumNode* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void IntNodeHolder_Dtor(co* p0);
+	public unsafe static extern void IntNodeHolder_Dtor(IntNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void IntNode_Release(ag* p0);
+	public unsafe static extern void IntNode_Release(IntNode* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void StringNodeHolder_Dtor(cp* p0);
+	public unsafe static extern void StringNodeHolder_Dtor(StringNodeHolder* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* CString_VectorDeletingDtor(Melnonex.Infra.CString* p0, uint p1);
@@ -376,37 +376,37 @@ internal partial class Module1
 	public unsafe static extern AnalogControlWrap* AnalogControlWrap_Ctor(AnalogControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AnalogControlWrap_GetEnumNode1(AnalogControlWrap* p0);
+	public unsafe static extern EnumNode* AnalogControlWrap_GetEnumNode1(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AnalogControlWrap_GetEnumNode2(AnalogControlWrap* p0);
+	public unsafe static extern EnumNode* AnalogControlWrap_GetEnumNode2(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* AnalogControlWrap_GetIntNode1(AnalogControlWrap* p0);
+	public unsafe static extern IntNode* AnalogControlWrap_GetIntNode1(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AnalogControlWrap_GetEnumNode3(AnalogControlWrap* p0);
+	public unsafe static extern EnumNode* AnalogControlWrap_GetEnumNode3(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AnalogControlWrap_GetDoubleNode1(AnalogControlWrap* p0);
+	public unsafe static extern DoubleNode* AnalogControlWrap_GetDoubleNode1(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AnalogControlWrap_GetDoubleNode2(AnalogControlWrap* p0);
+	public unsafe static extern DoubleNode* AnalogControlWrap_GetDoubleNode2(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AnalogControlWrap_GetEnumNode4(AnalogControlWrap* p0);
+	public unsafe static extern EnumNode* AnalogControlWrap_GetEnumNode4(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* AnalogControlWrap_GetEnumNode5(AnalogControlWrap* p0);
+	public unsafe static extern EnumNode* AnalogControlWrap_GetEnumNode5(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* AnalogControlWrap_GetDoubleNode3(AnalogControlWrap* p0);
+	public unsafe static extern DoubleNode* AnalogControlWrap_GetDoubleNode3(AnalogControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void AnalogControlPtr_Dtor(Melnonex.Memory.fj* p0);
+	public unsafe static extern void AnalogControlPtr_Dtor(Melnonex.Memory.AnalogControlPtr* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern std.ai* StdString_Ctor(std.ai* p0, std.ai* p1);
+	public unsafe static extern std.basic_string* StdString_Ctor(std.basic_string* p0, std.basic_string* p1);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void DeleteSized(void* p0, ulong p1);
@@ -415,16 +415,16 @@ internal partial class Module1
 	public unsafe static extern DeviceControlWrap* DeviceControlWrap_Ctor(DeviceControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* DeviceControlWrap_GetStringNode1(DeviceControlWrap* p0);
+	public unsafe static extern StringNode* DeviceControlWrap_GetStringNode1(DeviceControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* DeviceControlWrap_GetStringNode2(DeviceControlWrap* p0);
+	public unsafe static extern StringNode* DeviceControlWrap_GetStringNode2(DeviceControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void DeviceControlPtr_Dtor(Melnonex.Memory.gc* p0);
+	public unsafe static extern void DeviceControlPtr_Dtor(Melnonex.Memory.DeviceControlPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void StringNode_Release(ah* p0);
+	public unsafe static extern void StringNode_Release(StringNode* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void CStringNode_Dtor(Melnonex.GenICam.CStringNode* p0);
@@ -433,83 +433,83 @@ internal partial class Module1
 	public unsafe static extern DigitalIOControlWrap* DigitalIOControlWrap_Ctor(DigitalIOControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* DigitalIOControlWrap_GetEnumNode1(DigitalIOControlWrap* p0);
+	public unsafe static extern EnumNode* DigitalIOControlWrap_GetEnumNode1(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* DigitalIOControlWrap_GetEnumNode2(DigitalIOControlWrap* p0);
+	public unsafe static extern EnumNode* DigitalIOControlWrap_GetEnumNode2(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* DigitalIOControlWrap_GetBoolNode1(DigitalIOControlWrap* p0);
+	public unsafe static extern BoolNode* DigitalIOControlWrap_GetBoolNode1(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* DigitalIOControlWrap_GetBoolNode2(DigitalIOControlWrap* p0);
+	public unsafe static extern BoolNode* DigitalIOControlWrap_GetBoolNode2(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* DigitalIOControlWrap_GetIntNode1(DigitalIOControlWrap* p0);
+	public unsafe static extern IntNode* DigitalIOControlWrap_GetIntNode1(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* DigitalIOControlWrap_GetEnumNode3(DigitalIOControlWrap* p0);
+	public unsafe static extern EnumNode* DigitalIOControlWrap_GetEnumNode3(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* DigitalIOControlWrap_GetEnumNode4(DigitalIOControlWrap* p0);
+	public unsafe static extern EnumNode* DigitalIOControlWrap_GetEnumNode4(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* DigitalIOControlWrap_GetBoolNode3(DigitalIOControlWrap* p0);
+	public unsafe static extern BoolNode* DigitalIOControlWrap_GetBoolNode3(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* DigitalIOControlWrap_GetDoubleNode1(DigitalIOControlWrap* p0);
+	public unsafe static extern DoubleNode* DigitalIOControlWrap_GetDoubleNode1(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* DigitalIOControlWrap_GetEnumNode5(DigitalIOControlWrap* p0);
+	public unsafe static extern EnumNode* DigitalIOControlWrap_GetEnumNode5(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* DigitalIOControlWrap_GetDoubleNode2(DigitalIOControlWrap* p0);
+	public unsafe static extern DoubleNode* DigitalIOControlWrap_GetDoubleNode2(DigitalIOControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern EventSubscribeWrap* EventSubscribeWrap_Ctor(EventSubscribeWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EventSubscribePtr_Dtor(Melnonex.Memory.gs* p0);
+	public unsafe static extern void EventSubscribePtr_Dtor(Melnonex.Memory.EventSubscribePtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EventHandle1_Dtor(Melnonex.Memory.hb* p0);
+	public unsafe static extern void EventHandle1_Dtor(Melnonex.Memory.EventHandle1* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EventHandle2_Dtor(Melnonex.Memory.hc* p0);
+	public unsafe static extern void EventHandle2_Dtor(Melnonex.Memory.EventHandle2* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EventHandle3_Dtor(Melnonex.Memory.hd* p0);
+	public unsafe static extern void EventHandle3_Dtor(Melnonex.Memory.EventHandle3* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void EventHandle4_Dtor(Melnonex.Memory.he* p0);
+	public unsafe static extern void EventHandle4_Dtor(Melnonex.Memory.EventHandle4* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern BlockWrap* BlockWrap_Ctor(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern byte* BlockWrap_GetData1(BlockWrap* p0);
+	public unsafe static extern byte* BlockWrap_GetExtraData(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint BlockWrap_GetSize1(BlockWrap* p0);
+	public unsafe static extern uint BlockWrap_GetExtraSize(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern byte* BlockWrap_GetData2(BlockWrap* p0);
+	public unsafe static extern byte* BlockWrap_GetData(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint BlockWrap_GetSize2(BlockWrap* p0);
+	public unsafe static extern uint BlockWrap_GetSize(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe static extern bool BlockWrap_IsValid(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void BlockWrap_Init(BlockWrap* p0);
+	public unsafe static extern void BlockWrap_Reset(BlockWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void BlockWrap_CopyFrom(BlockWrap* p0, BlockWrap* p1);
+	public unsafe static extern void BlockWrap_Clone(BlockWrap* p0, BlockWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void BlockWrap_Init(BlockWrap* p0, BlockWrap* p1);
+	public unsafe static extern void BlockWrap_Reset(BlockWrap* p0, BlockWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern CFrameWrap* CFrameWrap_Ctor(CFrameWrap* p0);
@@ -528,40 +528,40 @@ internal partial class Module1
 	public unsafe static extern void* CFrameWrap_GetImage(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt1(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetFrameStatus(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt2(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImageWidth(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt3(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImageHeight(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt4(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImageSize(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern Melnonex.GenICam.EPixelType CFrameWrap_GetPixelType(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ulong CFrameWrap_GetULong1(CFrameWrap* p0);
+	public unsafe static extern ulong CFrameWrap_GetImageTimeStamp(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ulong CFrameWrap_GetULong2(CFrameWrap* p0);
+	public unsafe static extern ulong CFrameWrap_GetBlockId(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern hq* CFrameWrap_GetPayloadTypes(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt5(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetChunkCount(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt6(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImagePaddingX(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt7(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImagePaddingY(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern uint CFrameWrap_GetUInt8(CFrameWrap* p0);
+	public unsafe static extern uint CFrameWrap_GetImageRecvFrameTime(CFrameWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern bi* CFrameWrap_GetChunkData(CFrameWrap* p0, uint p1, uint* p2);
@@ -601,7 +601,7 @@ internal partial class Module1
 	public unsafe static extern Melnonex.Infra.CString* GigECameraWrap_GetString6(GigECameraWrap* p0, Melnonex.Infra.CString* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void GigECameraPtr_Dtor(Melnonex.Memory.hu* p0);
+	public unsafe static extern void GigECameraPtr_Dtor(Melnonex.Memory.GigECameraPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern GigEInterfaceWrap* GigEInterfaceWrap_Ctor(GigEInterfaceWrap* p0, CameraWrap* p1);
@@ -622,7 +622,7 @@ internal partial class Module1
 	public unsafe static extern Melnonex.Infra.CString* GigEInterfaceWrap_GetString5(GigEInterfaceWrap* p0, Melnonex.Infra.CString* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void GigEInterfacePtr_Dtor(Melnonex.Memory.hx* p0);
+	public unsafe static extern void GigEInterfacePtr_Dtor(Melnonex.Memory.GigEInterfacePtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern UsbCameraWrap* UsbCameraWrap_Ctor(UsbCameraWrap* p0, CameraWrap* p1);
@@ -647,19 +647,19 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool UsbCameraWrap_GetFlag1(UsbCameraWrap* p0);
+	public unsafe static extern bool UsbCameraWrap_IsLowSpeedSupported(UsbCameraWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool UsbCameraWrap_GetFlag2(UsbCameraWrap* p0);
+	public unsafe static extern bool UsbCameraWrap_IsFullSupported(UsbCameraWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool UsbCameraWrap_GetFlag3(UsbCameraWrap* p0);
+	public unsafe static extern bool UsbCameraWrap_IsHighSpeedSupported(UsbCameraWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool UsbCameraWrap_GetFlag4(UsbCameraWrap* p0);
+	public unsafe static extern bool UsbCameraWrap_IsSuperSpeedSupported(UsbCameraWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern Melnonex.Infra.CString* UsbCameraWrap_GetString7(UsbCameraWrap* p0, Melnonex.Infra.CString* p1);
@@ -669,10 +669,10 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool UsbCameraWrap_GetFlag5(UsbCameraWrap* p0);
+	public unsafe static extern bool UsbCameraWrap_IsDriverInstalled(UsbCameraWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void UsbCameraPtr_Dtor(Melnonex.Memory.ia* p0);
+	public unsafe static extern void UsbCameraPtr_Dtor(Melnonex.Memory.UsbCameraPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern UsbInterfaceWrap* UsbInterfaceWrap_Ctor(UsbInterfaceWrap* p0, CameraWrap* p1);
@@ -696,97 +696,97 @@ internal partial class Module1
 	public unsafe static extern Melnonex.Infra.CString* UsbInterfaceWrap_GetString6(UsbInterfaceWrap* p0, Melnonex.Infra.CString* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void UsbInterfacePtr_Dtor(Melnonex.Memory.ie* p0);
+	public unsafe static extern void UsbInterfacePtr_Dtor(Melnonex.Memory.UsbInterfacePtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ImageFormatControlWrap* ImageFormatControlWrap_Ctor(ImageFormatControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ImageFormatControlWrap_GetIntNode1(ImageFormatControlWrap* p0);
+	public unsafe static extern IntNode* ImageFormatControlWrap_GetHeight(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ImageFormatControlWrap_GetIntNode2(ImageFormatControlWrap* p0);
+	public unsafe static extern IntNode* ImageFormatControlWrap_GetWidth(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ImageFormatControlWrap_GetIntNode3(ImageFormatControlWrap* p0);
+	public unsafe static extern IntNode* ImageFormatControlWrap_GetOffsetX(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ImageFormatControlWrap_GetIntNode4(ImageFormatControlWrap* p0);
+	public unsafe static extern IntNode* ImageFormatControlWrap_GetOffsetY(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* ImageFormatControlWrap_GetEnumNode1(ImageFormatControlWrap* p0);
+	public unsafe static extern EnumNode* ImageFormatControlWrap_GetPixelFormat(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* ImageFormatControlWrap_GetBoolNode1(ImageFormatControlWrap* p0);
+	public unsafe static extern BoolNode* ImageFormatControlWrap_GetReverseX(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* ImageFormatControlWrap_GetBoolNode2(ImageFormatControlWrap* p0);
+	public unsafe static extern BoolNode* ImageFormatControlWrap_GetReverseY(ImageFormatControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void ImageFormatControlPtr_Dtor(Melnonex.Memory.ii* p0);
+	public unsafe static extern void ImageFormatControlPtr_Dtor(Melnonex.Memory.ImageFormatControlPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ISPControlWrap* ISPControlWrap_Ctor(ISPControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode1(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetBrightness(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode2(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetSharpness(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* ISPControlWrap_GetBoolNode1(ISPControlWrap* p0);
+	public unsafe static extern BoolNode* ISPControlWrap_GetSharpnessAuto(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* ISPControlWrap_GetEnumNode1(ISPControlWrap* p0);
+	public unsafe static extern EnumNode* ISPControlWrap_GetSharpnessEnable(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode3(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetContrast(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode4(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetHue(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode5(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetSaturation(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode6(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetDigitalshift(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* ISPControlWrap_GetEnumNode2(ISPControlWrap* p0);
+	public unsafe static extern EnumNode* ISPControlWrap_GetDenoisingMode(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode7(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetDenoising(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* ISPControlWrap_GetEnumNode3(ISPControlWrap* p0);
+	public unsafe static extern EnumNode* ISPControlWrap_GetContrastMode(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ISPControlWrap_GetIntNode8(ISPControlWrap* p0);
+	public unsafe static extern IntNode* ISPControlWrap_GetContrastThreshold(ISPControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void ISPControlPtr_Dtor(Melnonex.Memory.il* p0);
+	public unsafe static extern void ISPControlPtr_Dtor(Melnonex.Memory.ISPControlPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern ParameterGatewayWrap* ParameterGatewayWrap_Ctor(ParameterGatewayWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* ParameterGatewayWrap_GetBoolNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern BoolNode* ParameterGatewayWrap_GetBoolNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* ParameterGatewayWrap_GetIntNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern IntNode* ParameterGatewayWrap_GetIntNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ae* ParameterGatewayWrap_GetDoubleNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern DoubleNode* ParameterGatewayWrap_GetDoubleNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ad* ParameterGatewayWrap_GetCmdNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern CmdNode* ParameterGatewayWrap_GetCmdNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern af* ParameterGatewayWrap_GetEnumNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern EnumNode* ParameterGatewayWrap_GetEnumNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* ParameterGatewayWrap_GetStringNode(ParameterGatewayWrap* p0, sbyte* p1);
+	public unsafe static extern StringNode* ParameterGatewayWrap_GetStringNode(ParameterGatewayWrap* p0, sbyte* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void CFrameWrap_Assign(CFrameWrap* p0, Melnonex.GenICam.CFrame* p1);
@@ -815,19 +815,19 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_SetUInt1(StreamSourceWrap* p0, uint p1);
+	public unsafe static extern bool StreamSourceWrap_SetBufferCount(StreamSourceWrap* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_SetUInt2(StreamSourceWrap* p0, uint p1);
+	public unsafe static extern bool StreamSourceWrap_SetInterPacketTimeout(StreamSourceWrap* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_SetUInt3(StreamSourceWrap* p0, uint p1);
+	public unsafe static extern bool StreamSourceWrap_SetSingleResendMaxPacketNum(StreamSourceWrap* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_SetUInt4(StreamSourceWrap* p0, uint p1);
+	public unsafe static extern bool StreamSourceWrap_SetMaxLostPacketNum(StreamSourceWrap* p0, uint p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -835,17 +835,17 @@ internal partial class Module1
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_Operation1(StreamSourceWrap* p0);
+	public unsafe static extern bool StreamSourceWrap_ResetStatisticsInfo(StreamSourceWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	[return: MarshalAs(UnmanagedType.U1)]
-	public unsafe static extern bool StreamSourceWrap_Operation2(StreamSourceWrap* p0);
+	public unsafe static extern bool StreamSourceWrap_ClearFrameBuffer(StreamSourceWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void FrameCallback_Dtor(Melnonex.Infra.iv* p0);
+	public unsafe static extern void FrameCallback_Dtor(Melnonex.Infra.FrameCallback* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void StreamSourceHelper_Dtor(Melnonex.Memory.ix* p0);
+	public unsafe static extern void StreamSourceHelper_Dtor(Melnonex.Memory.StreamSourceHelper* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern UserSetControlWrap* UserSetControlWrap_Ctor(UserSetControlWrap* p0, CameraWrap* p1);
@@ -870,7 +870,7 @@ internal partial class Module1
 	public unsafe static extern bool UserSetControlWrap_Operation2(UserSetControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void UserSetControlPtr_Dtor(Melnonex.Memory.jf* p0);
+	public unsafe static extern void UserSetControlPtr_Dtor(Melnonex.Memory.UserSetControlPtr* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern jg* CSystemWrap_Discover(CSystemWrap* p0, Melnonex.GenICam.CSystem.EInterfaceType p1);
@@ -885,31 +885,31 @@ internal partial class Module1
 	public unsafe static extern TransportLayerControlWrap* TransportLayerControlWrap_Ctor(TransportLayerControlWrap* p0, CameraWrap* p1);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* TransportLayerControlWrap_GetIntNode1(TransportLayerControlWrap* p0);
+	public unsafe static extern IntNode* TransportLayerControlWrap_GetIntNode1(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* TransportLayerControlWrap_GetBoolNode1(TransportLayerControlWrap* p0);
+	public unsafe static extern BoolNode* TransportLayerControlWrap_GetBoolNode1(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* TransportLayerControlWrap_GetBoolNode2(TransportLayerControlWrap* p0);
+	public unsafe static extern BoolNode* TransportLayerControlWrap_GetBoolNode2(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* TransportLayerControlWrap_GetStringNode1(TransportLayerControlWrap* p0);
+	public unsafe static extern StringNode* TransportLayerControlWrap_GetStringNode1(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* TransportLayerControlWrap_GetStringNode2(TransportLayerControlWrap* p0);
+	public unsafe static extern StringNode* TransportLayerControlWrap_GetStringNode2(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ah* TransportLayerControlWrap_GetStringNode3(TransportLayerControlWrap* p0);
+	public unsafe static extern StringNode* TransportLayerControlWrap_GetStringNode3(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ac* TransportLayerControlWrap_GetBoolNode3(TransportLayerControlWrap* p0);
+	public unsafe static extern BoolNode* TransportLayerControlWrap_GetBoolNode3(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern ag* TransportLayerControlWrap_GetIntNode2(TransportLayerControlWrap* p0);
+	public unsafe static extern IntNode* TransportLayerControlWrap_GetIntNode2(TransportLayerControlWrap* p0);
 
 	[MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
-	public unsafe static extern void TransportLayerControlPtr_Dtor(Melnonex.Memory.jl* p0);
+	public unsafe static extern void TransportLayerControlPtr_Dtor(Melnonex.Memory.TransportLayerControlPtr* p0);
 
 	[DllImport("", EntryPoint="", SetLastError=true, CallingConvention=CallingConvention.Cdecl), MethodImpl(MethodImplOptions.Unmanaged), SuppressUnmanagedCodeSecurity]
 	public unsafe static extern void* malloc(ulong p0);
@@ -1014,7 +1014,7 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void* CameraWrap_DeletingDtor(CameraWrap* a, uint b)
 	{
-		Module1.CameraPtr_Dtor((Melnonex.Memory.bj*)a);
+		Module1.CameraPtr_Dtor((Melnonex.Memory.CameraPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1024,10 +1024,10 @@ internal partial class Module1
 
 	internal unsafe static void CameraWrap_Dtor(CameraWrap* a)
 	{
-		Module1.CameraPtr_Dtor((Melnonex.Memory.bj*)a);
+		Module1.CameraPtr_Dtor((Melnonex.Memory.CameraPtr*)a);
 	}
 
-	internal unsafe static void* BoolNode_DeletingDtor(ac* a, uint b)
+	internal unsafe static void* BoolNode_DeletingDtor(BoolNode* a, uint b)
 	{
 		Module1.CBoolNode_Dtor((Melnonex.GenICam.CBoolNode*)a);
 		if ((b & 1u) != 0u)
@@ -1037,7 +1037,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void* CmdNode_DeletingDtor(ad* a, uint b)
+	internal unsafe static void* CmdNode_DeletingDtor(CmdNode* a, uint b)
 	{
 		Module1.CCmdNode_Dtor((Melnonex.GenICam.CCmdNode*)a);
 		if ((b & 1u) != 0u)
@@ -1047,7 +1047,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void* DoubleNode_DeletingDtor(ae* a, uint b)
+	internal unsafe static void* DoubleNode_DeletingDtor(DoubleNode* a, uint b)
 	{
 		Module1.CDoubleNode_Dtor((Melnonex.GenICam.CDoubleNode*)a);
 		if ((b & 1u) != 0u)
@@ -1057,7 +1057,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void* EnumNode_DeletingDtor(af* a, uint b)
+	internal unsafe static void* EnumNode_DeletingDtor(EnumNode* a, uint b)
 	{
 		Module1.CEnumNode_Dtor((Melnonex.GenICam.CEnumNode*)a);
 		if ((b & 1u) != 0u)
@@ -1067,7 +1067,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void* IntNode_DeletingDtor(ag* a, uint b)
+	internal unsafe static void* IntNode_DeletingDtor(IntNode* a, uint b)
 	{
 		Module1.CIntNode_Dtor((Melnonex.GenICam.CIntNode*)a);
 		if ((b & 1u) != 0u)
@@ -1077,27 +1077,27 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void BoolNode_Dtor(ac* a)
+	internal unsafe static void BoolNode_Dtor(BoolNode* a)
 	{
 		Module1.CBoolNode_Dtor((Melnonex.GenICam.CBoolNode*)a);
 	}
 
-	internal unsafe static void CmdNode_Dtor(ad* a)
+	internal unsafe static void CmdNode_Dtor(CmdNode* a)
 	{
 		Module1.CCmdNode_Dtor((Melnonex.GenICam.CCmdNode*)a);
 	}
 
-	internal unsafe static void DoubleNode_Dtor(ae* a)
+	internal unsafe static void DoubleNode_Dtor(DoubleNode* a)
 	{
 		Module1.CDoubleNode_Dtor((Melnonex.GenICam.CDoubleNode*)a);
 	}
 
-	internal unsafe static void EnumNode_Dtor(af* a)
+	internal unsafe static void EnumNode_Dtor(EnumNode* a)
 	{
 		Module1.CEnumNode_Dtor((Melnonex.GenICam.CEnumNode*)a);
 	}
 
-	internal unsafe static void IntNode_Dtor(ag* a)
+	internal unsafe static void IntNode_Dtor(IntNode* a)
 	{
 		Module1.CIntNode_Dtor((Melnonex.GenICam.CIntNode*)a);
 	}
@@ -1112,24 +1112,24 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void CountedImpl1_Dtor(Melnonex.Memory.Detail.dh* a)
+	internal unsafe static void CountedImpl1_Dtor(Melnonex.Memory.Detail.CountedImpl1* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
-	internal unsafe static void CountedImpl2_Dtor(Melnonex.Memory.Detail.di* a)
+	internal unsafe static void CountedImpl2_Dtor(Melnonex.Memory.Detail.CountedImpl2* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
-	internal unsafe static void CountedImpl3_Dtor(Melnonex.Memory.Detail.dj* a)
+	internal unsafe static void CountedImpl3_Dtor(Melnonex.Memory.Detail.CountedImpl3* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
 	internal unsafe static void* AnalogControlWrap_DeletingDtor(AnalogControlWrap* a, uint b)
 	{
-		Module1.AnalogControlPtr_Dtor((Melnonex.Memory.fj*)a);
+		Module1.AnalogControlPtr_Dtor((Melnonex.Memory.AnalogControlPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1139,7 +1139,7 @@ internal partial class Module1
 
 	internal unsafe static void AnalogControlWrap_Dtor(AnalogControlWrap* a)
 	{
-		Module1.AnalogControlPtr_Dtor((Melnonex.Memory.fj*)a);
+		Module1.AnalogControlPtr_Dtor((Melnonex.Memory.AnalogControlPtr*)a);
 	}
 
 	/// <summary>
@@ -1163,22 +1163,22 @@ internal partial class Module1
 	/// <summary>
 	/// Element n of a vector of 8-byte CString objects. There is no bounds check.
 	/// </summary>
-	internal unsafe static Melnonex.Infra.CString* CStringVector_At(Melnonex.Infra.cj* a, ulong n)
+	internal unsafe static Melnonex.Infra.CString* CStringVector_At(Melnonex.Infra.CStringVector* a, ulong n)
 	{
 		return (Melnonex.Infra.CString*)((byte*)*(void**)a + n * 8uL);
 	}
 
-	internal unsafe static void CStringVector_Dtor(Melnonex.Infra.cj* a)
+	internal unsafe static void CStringVector_Dtor(Melnonex.Infra.CStringVector* a)
 	{
 		Module1.aom(a);
 	}
 
-	internal unsafe static Melnonex.GenICam.ICamera* CameraPtr_Get(Melnonex.Memory.bj* a)
+	internal unsafe static Melnonex.GenICam.ICamera* CameraPtr_Get(Melnonex.Memory.CameraPtr* a)
 	{
 		return *(Melnonex.GenICam.ICamera**)a;
 	}
 
-	internal unsafe static Melnonex.Infra.CString* CStringVector_Data(Melnonex.Infra.cj* a)
+	internal unsafe static Melnonex.Infra.CString* CStringVector_Data(Melnonex.Infra.CStringVector* a)
 	{
 		return *(Melnonex.Infra.CString**)a;
 	}
@@ -1188,7 +1188,7 @@ internal partial class Module1
 		Module1.CString_Dtor(value);
 	}
 
-	internal unsafe static void* StringNode_DeletingDtor(ah* a, uint b)
+	internal unsafe static void* StringNode_DeletingDtor(StringNode* a, uint b)
 	{
 		Module1.CStringNode_Dtor((Melnonex.GenICam.CStringNode*)a);
 		if ((b & 1u) != 0u)
@@ -1198,19 +1198,19 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static void StringNode_Dtor(ah* a)
+	internal unsafe static void StringNode_Dtor(StringNode* a)
 	{
 		Module1.CStringNode_Dtor((Melnonex.GenICam.CStringNode*)a);
 	}
 
-	internal unsafe static void CountedImpl4_Dtor(Melnonex.Memory.Detail.ge* a)
+	internal unsafe static void CountedImpl4_Dtor(Melnonex.Memory.Detail.CountedImpl4* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
 	internal unsafe static void* DigitalIOControlWrap_DeletingDtor(DigitalIOControlWrap* a, uint b)
 	{
-		Module1.ParameterPtr_Dtor((Melnonex.Memory.bl*)a);
+		Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1220,22 +1220,22 @@ internal partial class Module1
 
 	internal unsafe static void DigitalIOControlWrap_Dtor(DigitalIOControlWrap* a)
 	{
-		Module1.ParameterPtr_Dtor((Melnonex.Memory.bl*)a);
+		Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*)a);
 	}
 
-	internal unsafe static void CountedImpl5_Dtor(Melnonex.Memory.Detail.gm* a)
+	internal unsafe static void CountedImpl5_Dtor(Melnonex.Memory.Detail.CountedImpl5* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
-	internal unsafe static void CountedImpl6_Dtor(Melnonex.Memory.Detail.gn* a)
+	internal unsafe static void CountedImpl6_Dtor(Melnonex.Memory.Detail.CountedImpl6* a)
 	{
 		Module1.SpCountedBase_Dtor((Melnonex.Memory.Detail.sp_counted_base*)a);
 	}
 
 	internal unsafe static void* EventSubscribeWrap_DeletingDtor(EventSubscribeWrap* a, uint b)
 	{
-		Module1.EventSubscribePtr_Dtor((Melnonex.Memory.gs*)a);
+		Module1.EventSubscribePtr_Dtor((Melnonex.Memory.EventSubscribePtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1245,10 +1245,10 @@ internal partial class Module1
 
 	internal unsafe static void EventSubscribeWrap_Dtor(EventSubscribeWrap* a)
 	{
-		Module1.EventSubscribePtr_Dtor((Melnonex.Memory.gs*)a);
+		Module1.EventSubscribePtr_Dtor((Melnonex.Memory.EventSubscribePtr*)a);
 	}
 
-	internal unsafe static Melnonex.GenICam.IEventSubscribe* EventSubscribePtr_Get(Melnonex.Memory.gs* a)
+	internal unsafe static Melnonex.GenICam.IEventSubscribe* EventSubscribePtr_Get(Melnonex.Memory.EventSubscribePtr* a)
 	{
 		return *(Melnonex.GenICam.IEventSubscribe**)a;
 	}
@@ -1306,12 +1306,12 @@ internal partial class Module1
 	/// <summary>
 	/// Element n of a vector of 4-byte payload-type values. There is no bounds check.
 	/// </summary>
-	internal unsafe static Melnonex.GenICam.CFrame.EPayloadType* PayloadTypeVector_At(Melnonex.Infra.hr* a, ulong n)
+	internal unsafe static Melnonex.GenICam.CFrame.EPayloadType* PayloadTypeVector_At(Melnonex.Infra.PayloadTypeVector* a, ulong n)
 	{
 		return (Melnonex.GenICam.CFrame.EPayloadType*)((byte*)*(void**)a + n * 4uL);
 	}
 
-	internal unsafe static Melnonex.GenICam.CFrame.EPayloadType* PayloadTypeVector_Data(Melnonex.Infra.hr* a)
+	internal unsafe static Melnonex.GenICam.CFrame.EPayloadType* PayloadTypeVector_Data(Melnonex.Infra.PayloadTypeVector* a)
 	{
 		return *(Melnonex.GenICam.CFrame.EPayloadType**)a;
 	}
@@ -1325,7 +1325,7 @@ internal partial class Module1
 
 	internal unsafe static void* GigECameraWrap_DeletingDtor(GigECameraWrap* a, uint b)
 	{
-		Module1.GigECameraPtr_Dtor((Melnonex.Memory.hu*)a);
+		Module1.GigECameraPtr_Dtor((Melnonex.Memory.GigECameraPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1335,22 +1335,22 @@ internal partial class Module1
 
 	internal unsafe static void GigECameraWrap_Dtor(GigECameraWrap* a)
 	{
-		Module1.GigECameraPtr_Dtor((Melnonex.Memory.hu*)a);
+		Module1.GigECameraPtr_Dtor((Melnonex.Memory.GigECameraPtr*)a);
 	}
 
-	internal unsafe static Melnonex.GenICam.IGigECamera* GigECameraPtr_Get(Melnonex.Memory.hu* a)
+	internal unsafe static Melnonex.GenICam.IGigECamera* GigECameraPtr_Get(Melnonex.Memory.GigECameraPtr* a)
 	{
 		return *(Melnonex.GenICam.IGigECamera**)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IGigECamera* GigECameraPtr_Deref(Melnonex.Memory.hu* a)
+	internal unsafe static Melnonex.GenICam.IGigECamera* GigECameraPtr_Deref(Melnonex.Memory.GigECameraPtr* a)
 	{
 		return *(Melnonex.GenICam.IGigECamera**)a;
 	}
 
 	internal unsafe static void* GigEInterfaceWrap_DeletingDtor(GigEInterfaceWrap* a, uint b)
 	{
-		Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.hx*)a);
+		Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.GigEInterfacePtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1360,22 +1360,22 @@ internal partial class Module1
 
 	internal unsafe static void GigEInterfaceWrap_Dtor(GigEInterfaceWrap* a)
 	{
-		Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.hx*)a);
+		Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.GigEInterfacePtr*)a);
 	}
 
-	internal unsafe static Melnonex.GenICam.IGigEInterface* GigEInterfacePtr_Get(Melnonex.Memory.hx* a)
+	internal unsafe static Melnonex.GenICam.IGigEInterface* GigEInterfacePtr_Get(Melnonex.Memory.GigEInterfacePtr* a)
 	{
 		return *(Melnonex.GenICam.IGigEInterface**)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IGigEInterface* GigEInterfacePtr_Deref(Melnonex.Memory.hx* a)
+	internal unsafe static Melnonex.GenICam.IGigEInterface* GigEInterfacePtr_Deref(Melnonex.Memory.GigEInterfacePtr* a)
 	{
 		return *(Melnonex.GenICam.IGigEInterface**)a;
 	}
 
 	internal unsafe static void* UsbCameraWrap_DeletingDtor(UsbCameraWrap* a, uint b)
 	{
-		Module1.UsbCameraPtr_Dtor((Melnonex.Memory.ia*)a);
+		Module1.UsbCameraPtr_Dtor((Melnonex.Memory.UsbCameraPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1385,22 +1385,22 @@ internal partial class Module1
 
 	internal unsafe static void UsbCameraWrap_Dtor(UsbCameraWrap* a)
 	{
-		Module1.UsbCameraPtr_Dtor((Melnonex.Memory.ia*)a);
+		Module1.UsbCameraPtr_Dtor((Melnonex.Memory.UsbCameraPtr*)a);
 	}
 
-	internal unsafe static Melnonex.GenICam.IUsbCamera* UsbCameraPtr_Get(Melnonex.Memory.ia* a)
+	internal unsafe static Melnonex.GenICam.IUsbCamera* UsbCameraPtr_Get(Melnonex.Memory.UsbCameraPtr* a)
 	{
 		return *(Melnonex.GenICam.IUsbCamera**)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IUsbCamera* UsbCameraPtr_Deref(Melnonex.Memory.ia* a)
+	internal unsafe static Melnonex.GenICam.IUsbCamera* UsbCameraPtr_Deref(Melnonex.Memory.UsbCameraPtr* a)
 	{
 		return *(Melnonex.GenICam.IUsbCamera**)a;
 	}
 
 	internal unsafe static void* UsbInterfaceWrap_DeletingDtor(UsbInterfaceWrap* a, uint b)
 	{
-		Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.ie*)a);
+		Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.UsbInterfacePtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1410,22 +1410,22 @@ internal partial class Module1
 
 	internal unsafe static void UsbInterfaceWrap_Dtor(UsbInterfaceWrap* a)
 	{
-		Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.ie*)a);
+		Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.UsbInterfacePtr*)a);
 	}
 
-	internal unsafe static Melnonex.GenICam.IUsbInterface* UsbInterfacePtr_Get(Melnonex.Memory.ie* a)
+	internal unsafe static Melnonex.GenICam.IUsbInterface* UsbInterfacePtr_Get(Melnonex.Memory.UsbInterfacePtr* a)
 	{
 		return *(Melnonex.GenICam.IUsbInterface**)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IUsbInterface* UsbInterfacePtr_Deref(Melnonex.Memory.ie* a)
+	internal unsafe static Melnonex.GenICam.IUsbInterface* UsbInterfacePtr_Deref(Melnonex.Memory.UsbInterfacePtr* a)
 	{
 		return *(Melnonex.GenICam.IUsbInterface**)a;
 	}
 
 	internal unsafe static void* ImageFormatControlWrap_DeletingDtor(ImageFormatControlWrap* a, uint b)
 	{
-		Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ii*)a);
+		Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ImageFormatControlPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1435,12 +1435,12 @@ internal partial class Module1
 
 	internal unsafe static void ImageFormatControlWrap_Dtor(ImageFormatControlWrap* a)
 	{
-		Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ii*)a);
+		Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ImageFormatControlPtr*)a);
 	}
 
 	internal unsafe static void* ISPControlWrap_DeletingDtor(ISPControlWrap* a, uint b)
 	{
-		Module1.ISPControlPtr_Dtor((Melnonex.Memory.il*)a);
+		Module1.ISPControlPtr_Dtor((Melnonex.Memory.ISPControlPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1450,12 +1450,12 @@ internal partial class Module1
 
 	internal unsafe static void ISPControlWrap_Dtor(ISPControlWrap* a)
 	{
-		Module1.ISPControlPtr_Dtor((Melnonex.Memory.il*)a);
+		Module1.ISPControlPtr_Dtor((Melnonex.Memory.ISPControlPtr*)a);
 	}
 
 	internal unsafe static void* ParameterGatewayWrap_DeletingDtor(ParameterGatewayWrap* a, uint b)
 	{
-		Module1.ParameterPtr_Dtor((Melnonex.Memory.bl*)a);
+		Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1465,7 +1465,7 @@ internal partial class Module1
 
 	internal unsafe static void ParameterGatewayWrap_Dtor(ParameterGatewayWrap* a)
 	{
-		Module1.ParameterPtr_Dtor((Melnonex.Memory.bl*)a);
+		Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*)a);
 	}
 
 	internal unsafe static void* StreamSourceWrap_DeletingDtor(StreamSourceWrap* a, uint b)
@@ -1478,14 +1478,14 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IStreamSource* StreamSourcePtr_Get(Melnonex.Memory.iu* a)
+	internal unsafe static Melnonex.GenICam.IStreamSource* StreamSourcePtr_Get(Melnonex.Memory.StreamSourcePtr* a)
 	{
 		return *(Melnonex.GenICam.IStreamSource**)a;
 	}
 
-	internal unsafe static Melnonex.Infra.iv.X* StreamSourceWrap_AsCallbackTarget(StreamSourceWrap* input)
+	internal unsafe static Melnonex.Infra.FrameCallback.X* StreamSourceWrap_AsCallbackTarget(StreamSourceWrap* input)
 	{
-		return (Melnonex.Infra.iv.X*)input;
+		return (Melnonex.Infra.FrameCallback.X*)input;
 	}
 
 	internal static c.iz ConvertCallback3(c.iq input)
@@ -1495,7 +1495,7 @@ internal partial class Module1
 
 	internal unsafe static void* UserSetControlWrap_DeletingDtor(UserSetControlWrap* a, uint b)
 	{
-		Module1.UserSetControlPtr_Dtor((Melnonex.Memory.jf*)a);
+		Module1.UserSetControlPtr_Dtor((Melnonex.Memory.UserSetControlPtr*)a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1505,10 +1505,10 @@ internal partial class Module1
 
 	internal unsafe static void UserSetControlWrap_Dtor(UserSetControlWrap* a)
 	{
-		Module1.UserSetControlPtr_Dtor((Melnonex.Memory.jf*)a);
+		Module1.UserSetControlPtr_Dtor((Melnonex.Memory.UserSetControlPtr*)a);
 	}
 
-	internal unsafe static void* CameraPtr_DeletingDtor(Melnonex.Memory.bj* a, uint b)
+	internal unsafe static void* CameraPtr_DeletingDtor(Melnonex.Memory.CameraPtr* a, uint b)
 	{
 		Module1.CameraPtr_Dtor(a);
 		if ((b & 1u) != 0u)
@@ -1518,7 +1518,7 @@ internal partial class Module1
 		return (void*)a;
 	}
 
-	internal unsafe static Melnonex.GenICam.IUserSetControl* UserSetControlPtr_Get(Melnonex.Memory.jf* a)
+	internal unsafe static Melnonex.GenICam.IUserSetControl* UserSetControlPtr_Get(Melnonex.Memory.UserSetControlPtr* a)
 	{
 		return *(Melnonex.GenICam.IUserSetControl**)a;
 	}
@@ -1673,8 +1673,8 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static void InitializeDefaultAppDomain(LanguageSupport* a)
 	{
-		Module1.GcRoot_Assign((ln*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
-		Module1.aud();
+		Module1.GcRoot_Assign((GcRoot*)a, "The C++ module failed to load while attempting to initialize the default appdomain.\n");
+		Module1.InitializeDefaultAppDomainCore();
 	}
 
 	/// <summary>
@@ -1684,7 +1684,7 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal unsafe static void InitializeUninitializer(LanguageSupport* a)
 	{
-		Module1.GcRoot_Assign((ln*)a, "The C++ module failed to load during registration for the unload events.\n");
+		Module1.GcRoot_Assign((GcRoot*)a, "The C++ module failed to load during registration for the unload events.\n");
 		Module1.RegisterModuleUninitializer(new EventHandler(Module1.DomainUnload));
 	}
 
@@ -1701,11 +1701,11 @@ internal partial class Module1
 	{
 		Module1._exit_callback();
 		Module1.ahu = false;
-		if (Module1.aig)
+		if (Module1.runtimeStartedHere)
 		{
 			Module1._cexit();
 			Module1.__native_startup_state = __enative_startup_state.uninitialized;
-			Module1.aig = false;
+			Module1.runtimeStartedHere = false;
 		}
 		Module1.ahx = false;
 		return 0;
@@ -1723,11 +1723,11 @@ internal partial class Module1
 			// The decrement must come before the exit callbacks so that "last user" reflects this
 			// domain leaving. Process teardown follows only after the domain's own exit list has
 			// run.
-			bool lastUser = Interlocked.Decrement(ref Module1.ahy) == 0;
+			bool lastUser = Interlocked.Decrement(ref Module1.moduleRefCount) == 0;
 			Module1._app_exit_callback();
 			if (lastUser)
 			{
-				Module1.auu();
+				Module1.TeardownProcess();
 			}
 		}
 	}
@@ -1742,11 +1742,11 @@ internal partial class Module1
 	{
 		try
 		{
-			bool lastUser = Interlocked.Decrement(ref Module1.ahy) == 0;
+			bool lastUser = Interlocked.Decrement(ref Module1.moduleRefCount) == 0;
 			Module1.AppDomainExit();
 			if (lastUser)
 			{
-				Module1.auu();
+				Module1.TeardownProcess();
 			}
 		}
 		catch (Exception exception)
@@ -1773,17 +1773,17 @@ internal partial class Module1
 		{
 			// The GC root holds the message reported if loading fails. Later stages overwrite it,
 			// so the error names the stage that threw.
-			Module1.GcRoot_Assign((ln*)a, "The C++ module failed to load.\n");
+			Module1.GcRoot_Assign((GcRoot*)a, "The C++ module failed to load.\n");
 			RuntimeHelpers.PrepareConstrainedRegions();
 			try
 			{
 			}
 			finally
 			{
-				Interlocked.Increment(ref Module1.ahy);
+				Interlocked.Increment(ref Module1.moduleRefCount);
 				incremented = true;
 			}
-			Module1.aur(a);
+			Module1.InitializeStages(a);
 		}
 		catch (Exception exception)
 		{
@@ -1793,7 +1793,7 @@ internal partial class Module1
 			}
 			// The count is undone before rethrowing, so a failed load does not leave this module
 			// counted as a live user.
-			Module1.ThrowModuleLoadException(Module1.GcRoot_GetString((ln*)a), exception);
+			Module1.ThrowModuleLoadException(Module1.GcRoot_GetString((GcRoot*)a), exception);
 		}
 		catch
 		{
@@ -1801,19 +1801,19 @@ internal partial class Module1
 			{
 				Module1.Cleanup(a, null);
 			}
-			Module1.ThrowModuleLoadException(Module1.GcRoot_GetString((ln*)a), null);
+			Module1.ThrowModuleLoadException(Module1.GcRoot_GetString((GcRoot*)a), null);
 		}
 	}
 
 	internal unsafe static LanguageSupport* LanguageSupport_Ctor(LanguageSupport* a)
 	{
-		Module1.GcRoot_Ctor((ln*)a);
+		Module1.GcRoot_Ctor((GcRoot*)a);
 		return a;
 	}
 
 	internal unsafe static void LanguageSupport_Dtor(LanguageSupport* a)
 	{
-		Module1.GcRoot_Dtor((ln*)a);
+		Module1.GcRoot_Dtor((GcRoot*)a);
 	}
 
 	/// <summary>
@@ -1822,7 +1822,7 @@ internal partial class Module1
 	/// the slot so that a stale handle is never reused.
 	/// </summary>
 	[DebuggerStepThrough]
-	internal unsafe static ln* GcRoot_Ctor(ln* a)
+	internal unsafe static GcRoot* GcRoot_Ctor(GcRoot* a)
 	{
 		IntPtr value = (IntPtr)GCHandle.Alloc(null);
 		*(long*)a = (long)value;
@@ -1830,7 +1830,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static void GcRoot_Dtor(ln* a)
+	internal unsafe static void GcRoot_Dtor(GcRoot* a)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)value;
@@ -1839,7 +1839,7 @@ internal partial class Module1
 	}
 
 	[DebuggerStepThrough]
-	internal unsafe static ln* GcRoot_Assign(ln* a, string t)
+	internal unsafe static GcRoot* GcRoot_Assign(GcRoot* a, string t)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)value;
@@ -1850,7 +1850,7 @@ internal partial class Module1
 	/// <summary>
 	/// The cast throws if the handle target was set to something other than a string.
 	/// </summary>
-	internal unsafe static string GcRoot_GetString(ln* a)
+	internal unsafe static string GcRoot_GetString(GcRoot* a)
 	{
 		IntPtr value = new IntPtr(*(long*)a);
 		GCHandle handle = (GCHandle)value;
@@ -1890,10 +1890,10 @@ internal partial class Module1
 				Module1.LockitEnter(lockId);
 				locked = true;
 			}
-			while (Module1.aju != null)
+			while (Module1._Fac_head != null)
 			{
-				std._Fac_node* node = Module1.aju;
-				Module1.aju = *(std._Fac_node**)Module1.aju;
+				std._Fac_node* node = Module1._Fac_head;
+				Module1._Fac_head = *(std._Fac_node**)Module1._Fac_head;
 				Module1.FacNode_DeletingDtor(node, 1u);
 			}
 		}
@@ -1908,7 +1908,7 @@ internal partial class Module1
 
 	internal unsafe static void* FacNode_DeletingDtor(std._Fac_node* a, uint b)
 	{
-		Module1.avf(a);
+		Module1.FacNode_Dtor(a);
 		if ((b & 1u) != 0u)
 		{
 			Module1.delete((void*)a);
@@ -1943,14 +1943,14 @@ internal partial class Module1
 	internal unsafe static void SetLockObject(object value)
 	{
 		Module1.lockHandle = null;
-		Module1.avm(value);
+		Module1.StoreLockObject(value);
 	}
 
 	[DebuggerStepThrough]
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static bool HasLockObject()
 	{
-		return Module1.avn() != null;
+		return Module1.GetLockObject() != null;
 	}
 
 	/// <summary>
@@ -1965,7 +1965,7 @@ internal partial class Module1
 		{
 			object value = new object();
 			Module1.lockHandle = null;
-			Module1.avm(value);
+			Module1.StoreLockObject(value);
 			Module1.lockRefCount = 0;
 		}
 		Module1.lockRefCount += 1;
@@ -1981,7 +1981,7 @@ internal partial class Module1
 		Module1.lockRefCount--;
 		if (Module1.lockRefCount == 0)
 		{
-			Module1.avo();
+			Module1.ReleaseLockObject();
 		}
 	}
 
@@ -1991,13 +1991,13 @@ internal partial class Module1
 	[DebuggerStepThrough]
 	internal static void EnterLock()
 	{
-		Monitor.Enter(Module1.avn());
+		Monitor.Enter(Module1.GetLockObject());
 	}
 
 	[DebuggerStepThrough]
 	internal static void ExitLock()
 	{
-		Monitor.Exit(Module1.avn());
+		Monitor.Exit(Module1.GetLockObject());
 	}
 
 	/// <summary>
@@ -2011,7 +2011,7 @@ internal partial class Module1
 		bool result = false;
 		if (Module1.HasLockObject())
 		{
-			Monitor.Enter(Module1.avn());
+			Monitor.Enter(Module1.GetLockObject());
 			result = true;
 		}
 		return result;
@@ -2024,7 +2024,7 @@ internal partial class Module1
 		bool result = false;
 		if (Module1.HasLockObject())
 		{
-			Monitor.Exit(Module1.avn());
+			Monitor.Exit(Module1.GetLockObject());
 			result = true;
 		}
 		return result;
@@ -2047,7 +2047,7 @@ internal partial class Module1
 		Module1.lockRefCount--;
 		if (Module1.lockRefCount == 0)
 		{
-			Module1.avo();
+			Module1.ReleaseLockObject();
 		}
 	}
 
@@ -2064,9 +2064,9 @@ internal partial class Module1
 		if (Module1.InitializeLock() == expected)
 		{
 			IntPtr intPtr = Marshal.AllocHGlobal(256);
-			Module1.akh = (delegate*<void>*)Module1._encode_pointer(intPtr.ToPointer());
-			Module1.aki = Module1.akh;
-			Module1.akg = 32uL;
+			Module1.__onexitbegin_m = (delegate*<void>*)Module1._encode_pointer(intPtr.ToPointer());
+			Module1.__onexitend_m = Module1.__onexitbegin_m;
+			Module1.__exit_list_size_m = 32uL;
 			result = 1;
 		}
 		return result;

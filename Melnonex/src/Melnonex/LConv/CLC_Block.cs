@@ -16,12 +16,10 @@ namespace Melnonex.LConv
         /// </summary>
         private unsafe void ReleaseImpl()
         {
-            BlockWrap* wrapPtr;
             BlockWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bcl((Melnonex.Memory.CBlock*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.CBlock_Dtor((Melnonex.Memory.CBlock*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             // Clearing the pointer keeps a later Dispose or finalizer from deleting the same
             // native object twice.
@@ -30,42 +28,38 @@ namespace Melnonex.LConv
 
         private unsafe void DestroyImpl()
         {
-            BlockWrap* wrapPtr;
             BlockWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bcl((Melnonex.Memory.CBlock*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.CBlock_Dtor((Melnonex.Memory.CBlock*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         public unsafe IntPtr extraData()
         {
-            IntPtr local1 = new IntPtr((void*) Module1.bbm(this.m_impl));
-            return local1;
+            return new IntPtr((void*) Module1.BlockWrap_GetExtraData(this.m_impl));
         }
 
         public unsafe uint extraSize()
         {
-            return Module1.bbn(this.m_impl);
+            return Module1.BlockWrap_GetExtraSize(this.m_impl);
         }
 
         public unsafe IntPtr data()
         {
-            IntPtr local1 = new IntPtr((void*) Module1.bbo(this.m_impl));
-            return local1;
+            return new IntPtr((void*) Module1.BlockWrap_GetData(this.m_impl));
         }
 
         public unsafe uint size()
         {
-            return Module1.bbp(this.m_impl);
+            return Module1.BlockWrap_GetSize(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool valid()
         {
-            return Module1.bbq(this.m_impl);
+            return Module1.BlockWrap_IsValid(this.m_impl);
         }
 
         /// <summary>
@@ -74,12 +68,12 @@ namespace Melnonex.LConv
         /// </summary>
         public unsafe void reset(CLC_Block r)
         {
-            Module1.bbr(this.m_impl, r.m_impl);
+            Module1.BlockWrap_Reset(this.m_impl, r.m_impl);
         }
 
         public unsafe void reset()
         {
-            Module1.bbr(this.m_impl);
+            Module1.BlockWrap_Reset(this.m_impl);
         }
 
         /// <summary>
@@ -88,7 +82,7 @@ namespace Melnonex.LConv
         public unsafe CLC_Block clone()
         {
             CLC_Block block = new CLC_Block();
-            Module1.bbs(this.m_impl, block.m_impl);
+            Module1.BlockWrap_Clone(this.m_impl, block.m_impl);
             return block;
         }
 
@@ -101,18 +95,16 @@ namespace Melnonex.LConv
         }
 
         /// <summary>
-        /// The disposing path calls apu before delete, while the finalizer path goes through
-        /// ReleaseImpl and bcl; either way m_impl ends as null.
+        /// The disposing path calls BlockWrap_Dtor before delete, while the finalizer path goes through
+        /// ReleaseImpl and CBlock_Dtor; either way m_impl ends as null.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                BlockWrap* wrapPtr;
                 BlockWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.apu(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.BlockWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

@@ -12,24 +12,20 @@ namespace Melnonex.LConv
         private unsafe CFrameWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            CFrameWrap* wrapPtr;
             CFrameWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bck((Melnonex.GenICam.CFrame*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.CFrame_Dtor((Melnonex.GenICam.CFrame*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            CFrameWrap* wrapPtr;
             CFrameWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bck((Melnonex.GenICam.CFrame*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.CFrame_Dtor((Melnonex.GenICam.CFrame*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -37,77 +33,76 @@ namespace Melnonex.LConv
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool valid()
         {
-            return Module1.bbv(this.m_impl);
+            return Module1.CFrameWrap_IsValid(this.m_impl);
         }
 
         public unsafe void reset()
         {
-            Module1.bbu(this.m_impl);
+            Module1.CFrameWrap_Reset(this.m_impl);
         }
 
         public unsafe IntPtr getImage()
         {
             // The image pointer belongs to the native frame and is only usable while this wrapper
             // is alive.
-            IntPtr local1 = new IntPtr(Module1.bbw(this.m_impl));
-            return local1;
+            return new IntPtr(Module1.CFrameWrap_GetImage(this.m_impl));
         }
 
         public unsafe uint getFrameStatus()
         {
-            return Module1.bbx(this.m_impl);
+            return Module1.CFrameWrap_GetFrameStatus(this.m_impl);
         }
 
         public unsafe uint getImageWidth()
         {
-            return Module1.bby(this.m_impl);
+            return Module1.CFrameWrap_GetImageWidth(this.m_impl);
         }
 
         public unsafe uint getImageHeight()
         {
-            return Module1.bbz(this.m_impl);
+            return Module1.CFrameWrap_GetImageHeight(this.m_impl);
         }
 
         public unsafe uint getImageSize()
         {
-            return Module1.bca(this.m_impl);
+            return Module1.CFrameWrap_GetImageSize(this.m_impl);
         }
 
         public unsafe PixelType getImagePixelFormat()
         {
             // Casts the native pixel format value straight to PixelType, so both sides must keep
             // the same numbering.
-            return (PixelType) Module1.bcb(this.m_impl);
+            return (PixelType) Module1.CFrameWrap_GetPixelType(this.m_impl);
         }
 
         public unsafe ulong getImageTimeStamp()
         {
-            return Module1.bcc(this.m_impl);
+            return Module1.CFrameWrap_GetImageTimeStamp(this.m_impl);
         }
 
         public unsafe ulong getBlockId()
         {
-            return Module1.bcd(this.m_impl);
+            return Module1.CFrameWrap_GetBlockId(this.m_impl);
         }
 
         public unsafe uint getChunkCount()
         {
-            return Module1.bcf(this.m_impl);
+            return Module1.CFrameWrap_GetChunkCount(this.m_impl);
         }
 
         public unsafe uint getImagePaddingX()
         {
-            return Module1.bcg(this.m_impl);
+            return Module1.CFrameWrap_GetImagePaddingX(this.m_impl);
         }
 
         public unsafe uint getImagePaddingY()
         {
-            return Module1.bch(this.m_impl);
+            return Module1.CFrameWrap_GetImagePaddingY(this.m_impl);
         }
 
         public unsafe uint getImageRecvFrameTime()
         {
-            return Module1.bci(this.m_impl);
+            return Module1.CFrameWrap_GetImageRecvFrameTime(this.m_impl);
         }
 
         public unsafe CFrameWrap* implement
@@ -119,18 +114,16 @@ namespace Melnonex.LConv
         }
 
         /// <summary>
-        /// Disposing calls apw before delete; the finalizer path uses ReleaseImpl instead. Both
+        /// Disposing calls CFrameWrap_Dtor before delete; the finalizer path uses ReleaseImpl instead. Both
         /// leave m_impl null so repeated calls are harmless.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                CFrameWrap* wrapPtr;
                 CFrameWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.apw(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.CFrameWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

@@ -12,24 +12,20 @@ namespace Melnonex.LConv
         private unsafe GigECameraWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            GigECameraWrap* wrapPtr;
             GigECameraWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bcv((Melnonex.Memory.hu*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.GigECameraPtr_Dtor((Melnonex.Memory.GigECameraPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            GigECameraWrap* wrapPtr;
             GigECameraWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bcv((Melnonex.Memory.hu*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.GigECameraPtr_Dtor((Melnonex.Memory.GigECameraPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -51,7 +47,7 @@ namespace Melnonex.LConv
             numPtr = (sbyte*) ptr2.ToPointer();
             // The three buffers must stay allocated until this call returns; they are freed only
             // afterwards.
-            flag = Module1.bcr(this.m_impl, numPtr3, numPtr2, numPtr);
+            flag = Module1.GigECameraWrap_ForceIp(this.m_impl, numPtr3, numPtr2, numPtr);
             IntPtr ptr4 = new IntPtr((void*) numPtr3);
             Marshal.FreeHGlobal(ptr4);
             IntPtr ptr5 = new IntPtr((void*) numPtr2);
@@ -64,22 +60,20 @@ namespace Melnonex.LConv
         public unsafe int getAccessPermission()
         {
             // The native permission value is passed on as a plain int.
-            return (int) Module1.bcs(this.m_impl);
+            return (int) Module1.GigECameraWrap_GetAccessPermission(this.m_impl);
         }
 
         /// <summary>
-        /// Disposing calls aqp before delete; the finalizer path goes through ReleaseImpl. m_impl
+        /// Disposing calls GigECameraWrap_Dtor before delete; the finalizer path goes through ReleaseImpl. m_impl
         /// is null afterwards either way.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                GigECameraWrap* wrapPtr;
                 GigECameraWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.aqp(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.GigECameraWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

@@ -11,41 +11,35 @@ namespace Melnonex.LConv
         private unsafe GigEInterfaceWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            GigEInterfaceWrap* wrapPtr;
             GigEInterfaceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdc((Melnonex.Memory.hx*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.GigEInterfacePtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            GigEInterfaceWrap* wrapPtr;
             GigEInterfaceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdc((Melnonex.Memory.hx*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.GigEInterfacePtr_Dtor((Melnonex.Memory.GigEInterfacePtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         /// <summary>
-        /// Disposing calls aqt before delete, while the finalizer uses ReleaseImpl; nulling m_impl
+        /// Disposing calls GigEInterfaceWrap_Dtor before delete, while the finalizer uses ReleaseImpl; nulling m_impl
         /// makes repeated calls no-ops.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                GigEInterfaceWrap* wrapPtr;
                 GigEInterfaceWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.aqt(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.GigEInterfaceWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

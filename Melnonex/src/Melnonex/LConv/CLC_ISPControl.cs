@@ -12,43 +12,39 @@ namespace Melnonex.LConv
         private unsafe ISPControlWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            ISPControlWrap* wrapPtr;
             ISPControlWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bew((Melnonex.Memory.il*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ISPControlPtr_Dtor((Melnonex.Memory.ISPControlPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            ISPControlWrap* wrapPtr;
             ISPControlWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bew((Melnonex.Memory.il*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ISPControlPtr_Dtor((Melnonex.Memory.ISPControlPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         /// <summary>
-        /// The wrapper is built before azc is called on the native pointer; every integer getter in
+        /// The wrapper is built before IntNode_Release is called on the native pointer; every integer getter in
         /// this class keeps this order.
         /// </summary>
         public unsafe CLC_IntNode brightness()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bek(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetBrightness(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -56,34 +52,34 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode sharpness()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bel(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetSharpness(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Bool node getter; ayu is called after wrapping.
+        /// Bool node getter; BoolNode_Release is called after wrapping.
         /// </summary>
         public unsafe CLC_BoolNode sharpnessAuto()
         {
-            ac* voidPtr;
+            BoolNode* pNode;
             CLC_BoolNode node2;
             CLC_BoolNode node = null;
-            voidPtr = Module1.bem(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetSharpnessAuto(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_BoolNode(voidPtr);
-                Module1.ayu(voidPtr);
+                node2 = new CLC_BoolNode(pNode);
+                Module1.BoolNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -94,15 +90,15 @@ namespace Melnonex.LConv
         /// </summary>
         public unsafe CLC_EnumNode sharpnessEnable()
         {
-            af* voidPtr;
+            EnumNode* pNode;
             CLC_EnumNode node2;
             CLC_EnumNode node = null;
-            voidPtr = Module1.ben(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetSharpnessEnable(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_EnumNode(voidPtr);
-                Module1.aza(voidPtr);
+                node2 = new CLC_EnumNode(pNode);
+                Module1.EnumNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -110,15 +106,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode contrast()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.beo(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetContrast(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -126,15 +122,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode hue()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bep(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetHue(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -142,15 +138,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode saturation()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.beq(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetSaturation(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -158,34 +154,34 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode digitalshift()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.ber(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetDigitalshift(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Enum node getter; aza is called after wrapping. contrastMode follows the same pattern.
+        /// Enum node getter; EnumNode_Release is called after wrapping. contrastMode follows the same pattern.
         /// </summary>
         public unsafe CLC_EnumNode denoisingMode()
         {
-            af* voidPtr;
+            EnumNode* pNode;
             CLC_EnumNode node2;
             CLC_EnumNode node = null;
-            voidPtr = Module1.bes(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetDenoisingMode(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_EnumNode(voidPtr);
-                Module1.aza(voidPtr);
+                node2 = new CLC_EnumNode(pNode);
+                Module1.EnumNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -193,15 +189,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode denoising()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bet(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetDenoising(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -209,15 +205,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_EnumNode contrastMode()
         {
-            af* voidPtr;
+            EnumNode* pNode;
             CLC_EnumNode node2;
             CLC_EnumNode node = null;
-            voidPtr = Module1.beu(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetContrastMode(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_EnumNode(voidPtr);
-                Module1.aza(voidPtr);
+                node2 = new CLC_EnumNode(pNode);
+                Module1.EnumNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -225,33 +221,31 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode contrastThreshold()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bev(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ISPControlWrap_GetContrastThreshold(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Disposing calls ari before delete, while the finalizer uses ReleaseImpl; clearing m_impl
+        /// Disposing calls ISPControlWrap_Dtor before delete, while the finalizer uses ReleaseImpl; clearing m_impl
         /// prevents a double delete.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                ISPControlWrap* wrapPtr;
                 ISPControlWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.ari(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.ISPControlWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

@@ -12,24 +12,20 @@ namespace Melnonex.LConv
         private unsafe ImageFormatControlWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            ImageFormatControlWrap* wrapPtr;
             ImageFormatControlWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bei((Melnonex.Memory.ii*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ImageFormatControlPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            ImageFormatControlWrap* wrapPtr;
             ImageFormatControlWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bei((Melnonex.Memory.ii*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ImageFormatControlPtr_Dtor((Melnonex.Memory.ImageFormatControlPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -39,17 +35,17 @@ namespace Melnonex.LConv
         /// </summary>
         public unsafe CLC_IntNode height()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.beb(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetHeight(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                // The wrapper is built first, then azc is called on the native pointer. The same
+                // The wrapper is built first, then IntNode_Release is called on the native pointer. The same
                 // order appears in every node getter here.
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -57,15 +53,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode width()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bec(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetWidth(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -73,15 +69,15 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode offsetX()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bed(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetOffsetX(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -89,55 +85,55 @@ namespace Melnonex.LConv
 
         public unsafe CLC_IntNode offsetY()
         {
-            ag* voidPtr;
+            IntNode* pNode;
             CLC_IntNode node2;
             CLC_IntNode node = null;
-            voidPtr = Module1.bee(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetOffsetY(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_IntNode(voidPtr);
-                Module1.azc(voidPtr);
+                node2 = new CLC_IntNode(pNode);
+                Module1.IntNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Same pattern as the integer nodes, but for an enum node, using aza on the native
+        /// Same pattern as the integer nodes, but for an enum node, using EnumNode_Release on the native
         /// pointer.
         /// </summary>
         public unsafe CLC_EnumNode pixelFormat()
         {
-            af* voidPtr;
+            EnumNode* pNode;
             CLC_EnumNode node2;
             CLC_EnumNode node = null;
-            voidPtr = Module1.bef(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetPixelFormat(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_EnumNode(voidPtr);
-                Module1.aza(voidPtr);
+                node2 = new CLC_EnumNode(pNode);
+                Module1.EnumNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Bool node getter; ayu is called after wrapping, and null is returned when the node is
+        /// Bool node getter; BoolNode_Release is called after wrapping, and null is returned when the node is
         /// absent.
         /// </summary>
         public unsafe CLC_BoolNode reverseX()
         {
-            ac* voidPtr;
+            BoolNode* pNode;
             CLC_BoolNode node2;
             CLC_BoolNode node = null;
-            voidPtr = Module1.beg(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetReverseX(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_BoolNode(voidPtr);
-                Module1.ayu(voidPtr);
+                node2 = new CLC_BoolNode(pNode);
+                Module1.BoolNode_Release(pNode);
                 node = node2;
             }
             return node;
@@ -145,33 +141,31 @@ namespace Melnonex.LConv
 
         public unsafe CLC_BoolNode reverseY()
         {
-            ac* voidPtr;
+            BoolNode* pNode;
             CLC_BoolNode node2;
             CLC_BoolNode node = null;
-            voidPtr = Module1.beh(this.m_impl);
-            if (voidPtr == null) {
+            pNode = Module1.ImageFormatControlWrap_GetReverseY(this.m_impl);
+            if (pNode == null) {
                 return null;
             } else {
-                node2 = new CLC_BoolNode(voidPtr);
-                Module1.ayu(voidPtr);
+                node2 = new CLC_BoolNode(pNode);
+                Module1.BoolNode_Release(pNode);
                 node = node2;
             }
             return node;
         }
 
         /// <summary>
-        /// Disposing calls arf before delete, while the finalizer path uses ReleaseImpl; m_impl is
+        /// Disposing calls ImageFormatControlWrap_Dtor before delete, while the finalizer path uses ReleaseImpl; m_impl is
         /// null afterwards.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                ImageFormatControlWrap* wrapPtr;
                 ImageFormatControlWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.arf(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.ImageFormatControlWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

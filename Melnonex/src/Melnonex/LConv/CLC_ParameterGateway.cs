@@ -12,24 +12,20 @@ namespace Melnonex.LConv
         private unsafe ParameterGatewayWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            ParameterGatewayWrap* wrapPtr;
             ParameterGatewayWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.ayo((Melnonex.Memory.bl*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            ParameterGatewayWrap* wrapPtr;
             ParameterGatewayWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.ayo((Melnonex.Memory.bl*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.ParameterPtr_Dtor((Melnonex.Memory.ParameterPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -41,14 +37,14 @@ namespace Melnonex.LConv
         public unsafe CLC_BoolNode BooleanParamter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                ac* pvar = Module1.bey(this.m_impl, guard.UnsafePtr);
+                BoolNode* pvar = Module1.ParameterGatewayWrap_GetBoolNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
-                // The wrapper is built before ayu is called on the native pointer, as in the other
+                // The wrapper is built before BoolNode_Release is called on the native pointer, as in the other
                 // getters here.
                 CLC_BoolNode node = new CLC_BoolNode(pvar);
-                Module1.ayu(pvar);
+                Module1.BoolNode_Release(pvar);
                 return node;
             }
         }
@@ -56,12 +52,12 @@ namespace Melnonex.LConv
         public unsafe CLC_IntNode IntegerParameter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                ag* pvar = Module1.bez(this.m_impl, guard.UnsafePtr);
+                IntNode* pvar = Module1.ParameterGatewayWrap_GetIntNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
                 CLC_IntNode node = new CLC_IntNode(pvar);
-                Module1.azc(pvar);
+                Module1.IntNode_Release(pvar);
                 return node;
             }
         }
@@ -69,12 +65,12 @@ namespace Melnonex.LConv
         public unsafe CLC_DoubleNode DoubleParameter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                ae* pvar = Module1.bfa(this.m_impl, guard.UnsafePtr);
+                DoubleNode* pvar = Module1.ParameterGatewayWrap_GetDoubleNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
                 CLC_DoubleNode node = new CLC_DoubleNode(pvar);
-                Module1.ayy(pvar);
+                Module1.DoubleNode_Release(pvar);
                 return node;
             }
         }
@@ -82,12 +78,12 @@ namespace Melnonex.LConv
         public unsafe CLC_EnumNode EnumeratorParameter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                af* pvar = Module1.bfc(this.m_impl, guard.UnsafePtr);
+                EnumNode* pvar = Module1.ParameterGatewayWrap_GetEnumNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
                 CLC_EnumNode node = new CLC_EnumNode(pvar);
-                Module1.aza(pvar);
+                Module1.EnumNode_Release(pvar);
                 return node;
             }
         }
@@ -95,45 +91,43 @@ namespace Melnonex.LConv
         public unsafe CLC_StringNode StringParameter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                ah* pvar = Module1.bfd(this.m_impl, guard.UnsafePtr);
+                StringNode* pvar = Module1.ParameterGatewayWrap_GetStringNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
                 CLC_StringNode node = new CLC_StringNode(pvar);
-                Module1.baj(pvar);
+                Module1.StringNode_Release(pvar);
                 return node;
             }
         }
 
         /// <summary>
-        /// Command node lookup; ayw is called after wrapping.
+        /// Command node lookup; CmdNode_Release is called after wrapping.
         /// </summary>
         public unsafe CLC_CmdNode CommandParameter(string name)
         {
             using (StringGuard guard = new StringGuard(name)) {
-                ad* pvar = Module1.bfb(this.m_impl, guard.UnsafePtr);
+                CmdNode* pvar = Module1.ParameterGatewayWrap_GetCmdNode(this.m_impl, guard.UnsafePtr);
                 if (pvar == null) {
                     return null;
                 }
                 CLC_CmdNode node = new CLC_CmdNode(pvar);
-                Module1.ayw(pvar);
+                Module1.CmdNode_Release(pvar);
                 return node;
             }
         }
 
         /// <summary>
-        /// Disposing calls ark before delete, while the finalizer goes through ReleaseImpl; m_impl
+        /// Disposing calls ParameterGatewayWrap_Dtor before delete, while the finalizer goes through ReleaseImpl; m_impl
         /// ends up null either way.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                ParameterGatewayWrap* wrapPtr;
                 ParameterGatewayWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.ark(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.ParameterGatewayWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

@@ -15,24 +15,20 @@ namespace Melnonex.LConv
         private List<GrabbingDelegate> m_list;
         private unsafe void ReleaseImpl()
         {
-            StreamSourceWrap* wrapPtr;
             StreamSourceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bfg(wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.StreamSourceWrap_Dtor(pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            StreamSourceWrap* wrapPtr;
             StreamSourceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bfg(wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.StreamSourceWrap_Dtor(pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -43,19 +39,19 @@ namespace Melnonex.LConv
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool startGrabbing(uint maxImagesGrabbed, GrabStrategy strategy)
         {
-            return Module1.bfh(this.m_impl, maxImagesGrabbed, (IStreamSource.EGrabStrategy) strategy);
+            return Module1.StreamSourceWrap_StartGrabbing(this.m_impl, maxImagesGrabbed, (IStreamSource.EGrabStrategy) strategy);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool stopGrabbing()
         {
-            return Module1.bfi(this.m_impl);
+            return Module1.StreamSourceWrap_StopGrabbing(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isGrabbing()
         {
-            return Module1.bfj(this.m_impl);
+            return Module1.StreamSourceWrap_IsGrabbing(this.m_impl);
         }
 
         /// <summary>
@@ -67,47 +63,47 @@ namespace Melnonex.LConv
         {
             CLC_Frame frame2 = new CLC_Frame();
             frame = frame2;
-            return Module1.bfk(this.m_impl, frame2.implement, timeout);
+            return Module1.StreamSourceWrap_GetFrame(this.m_impl, frame2.implement, timeout);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool setBufferCount(uint nSize)
         {
-            return Module1.bfn(this.m_impl, nSize);
+            return Module1.StreamSourceWrap_SetBufferCount(this.m_impl, nSize);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool setInterPacketTimeout(uint nTimeout)
         {
-            return Module1.bfo(this.m_impl, nTimeout);
+            return Module1.StreamSourceWrap_SetInterPacketTimeout(this.m_impl, nTimeout);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool setSingleResendMaxPacketNum(uint maxPacketNum)
         {
-            return Module1.bfp(this.m_impl, maxPacketNum);
+            return Module1.StreamSourceWrap_SetSingleResendMaxPacketNum(this.m_impl, maxPacketNum);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool setMaxLostPacketNum(uint maxLostPacketNum)
         {
-            return Module1.bfq(this.m_impl, maxLostPacketNum);
+            return Module1.StreamSourceWrap_SetMaxLostPacketNum(this.m_impl, maxLostPacketNum);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool resetStatisticsInfo()
         {
-            return Module1.bfs(this.m_impl);
+            return Module1.StreamSourceWrap_ResetStatisticsInfo(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool clearFrameBuffer()
         {
-            return Module1.bft(this.m_impl);
+            return Module1.StreamSourceWrap_ClearFrameBuffer(this.m_impl);
         }
 
         /// <summary>
-        /// Called with a native frame pointer. bfe fills a new wrapper from it, and that wrapper is
+        /// Called with a native frame pointer. CFrameWrap_Assign fills a new wrapper from it, and that wrapper is
         /// then shared by every subscriber in list order.
         /// </summary>
         public unsafe void onGrabbingProc(IntPtr arg)
@@ -115,7 +111,7 @@ namespace Melnonex.LConv
             CFrame* pointer = (CFrame*) arg.ToPointer();
             CLC_Frame frame = null;
             frame = new CLC_Frame();
-            Module1.bfe(frame.implement, pointer);
+            Module1.CFrameWrap_Assign(frame.implement, pointer);
             // Goes through m_list in order; if the list is empty, no callback runs. Changing
             // m_list during the loop makes the enumerator throw.
             List<GrabbingDelegate>.Enumerator enumerator = this.m_list.GetEnumerator();
@@ -130,17 +126,15 @@ namespace Melnonex.LConv
         }
 
         /// <summary>
-        /// Both branches call bfg before delete, and m_impl is null afterwards.
+        /// Both branches call StreamSourceWrap_Dtor before delete, and m_impl is null afterwards.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                StreamSourceWrap* wrapPtr;
                 StreamSourceWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.bfg(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.StreamSourceWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

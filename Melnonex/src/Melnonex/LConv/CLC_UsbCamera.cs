@@ -12,24 +12,20 @@ namespace Melnonex.LConv
         private unsafe UsbCameraWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            UsbCameraWrap* wrapPtr;
             UsbCameraWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdr((Melnonex.Memory.ia*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.UsbCameraPtr_Dtor((Melnonex.Memory.UsbCameraPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            UsbCameraWrap* wrapPtr;
             UsbCameraWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdr((Melnonex.Memory.ia*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.UsbCameraPtr_Dtor((Melnonex.Memory.UsbCameraPtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
@@ -40,25 +36,25 @@ namespace Melnonex.LConv
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isLowSpeedSupported()
         {
-            return Module1.bdk(this.m_impl);
+            return Module1.UsbCameraWrap_IsLowSpeedSupported(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isFullSupported()
         {
-            return Module1.bdl(this.m_impl);
+            return Module1.UsbCameraWrap_IsFullSupported(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isHighSpeedSupported()
         {
-            return Module1.bdm(this.m_impl);
+            return Module1.UsbCameraWrap_IsHighSpeedSupported(this.m_impl);
         }
 
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isSuperSpeedSupported()
         {
-            return Module1.bdn(this.m_impl);
+            return Module1.UsbCameraWrap_IsSuperSpeedSupported(this.m_impl);
         }
 
         /// <summary>
@@ -67,22 +63,20 @@ namespace Melnonex.LConv
         [return: MarshalAs(UnmanagedType.U1)]
         public unsafe bool isDriverInstalled()
         {
-            return Module1.bdq(this.m_impl);
+            return Module1.UsbCameraWrap_IsDriverInstalled(this.m_impl);
         }
 
         /// <summary>
-        /// Disposing calls aqx before delete, while the finalizer path uses ReleaseImpl; m_impl is
+        /// Disposing calls UsbCameraWrap_Dtor before delete, while the finalizer path uses ReleaseImpl; m_impl is
         /// cleared so a later call does nothing.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                UsbCameraWrap* wrapPtr;
                 UsbCameraWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.aqx(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.UsbCameraWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {

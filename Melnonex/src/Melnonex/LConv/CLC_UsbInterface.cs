@@ -11,41 +11,35 @@ namespace Melnonex.LConv
         private unsafe UsbInterfaceWrap* m_impl;
         private unsafe void ReleaseImpl()
         {
-            UsbInterfaceWrap* wrapPtr;
             UsbInterfaceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdz((Melnonex.Memory.ie*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.UsbInterfacePtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         private unsafe void DestroyImpl()
         {
-            UsbInterfaceWrap* wrapPtr;
             UsbInterfaceWrap* pwrap = this.m_impl;
             if (pwrap != null) {
-                wrapPtr = pwrap;
-                Module1.bdz((Melnonex.Memory.ie*) wrapPtr);
-                Module1.delete((void*) wrapPtr);
+                Module1.UsbInterfacePtr_Dtor((Melnonex.Memory.UsbInterfacePtr*) pwrap);
+                Module1.delete((void*) pwrap);
             }
             this.m_impl = null;
         }
 
         /// <summary>
-        /// Disposing calls arb before delete, while the finalizer goes through ReleaseImpl;
+        /// Disposing calls UsbInterfaceWrap_Dtor before delete, while the finalizer goes through ReleaseImpl;
         /// clearing m_impl guards against a second delete.
         /// </summary>
         protected virtual unsafe void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
         {
             if (disposing) {
-                UsbInterfaceWrap* wrapPtr;
                 UsbInterfaceWrap* pwrap = this.m_impl;
                 if (pwrap != null) {
-                    wrapPtr = pwrap;
-                    Module1.arb(wrapPtr);
-                    Module1.delete((void*) wrapPtr);
+                    Module1.UsbInterfaceWrap_Dtor(pwrap);
+                    Module1.delete((void*) pwrap);
                 }
                 this.m_impl = null;
             } else {
